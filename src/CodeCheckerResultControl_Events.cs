@@ -198,7 +198,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             }
             catch ( Exception ex )
             {
-                parentPlugin.FireNewLogMessageEvent( this, new LogMessageEventArgs( LogLevel.Error, Resources.INFO_CODE_ANALYSIS, DateTime.Now, string.Empty, string.Empty, ex.Message ) );
+                parentPlugin.FireNewLogMessageEvent( this, new LogMessageEventArgs( LogLevel.ERROR, Resources.INFO_CODE_ANALYSIS, DateTime.Now, string.Empty, string.Empty, ex.Message ) );
             }
         }
 
@@ -281,7 +281,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             }
             catch ( Exception e )
             {
-                parentPlugin.FireNewLogMessageEvent( this, new LogMessageEventArgs( LogLevel.Error, Resources.INFO_CODE_ANALYSIS, DateTime.Now, string.Empty, string.Empty, e.Message ) );
+                parentPlugin.FireNewLogMessageEvent( this, new LogMessageEventArgs( LogLevel.ERROR, Resources.INFO_CODE_ANALYSIS, DateTime.Now, string.Empty, string.Empty, e.Message ) );
             }
         }
 
@@ -363,7 +363,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                         else
                         {
                             string noFileMessage = string.Format("{0}", ccMessage.FullPath);
-                            parentPlugin.FireNewLogMessageEvent( this, new LogMessageEventArgs( LogLevel.Error, Resources.INFO_CODE_ANALYSIS, DateTime.Now, string.Empty, string.Empty, noFileMessage ) );
+                            parentPlugin.FireNewLogMessageEvent( this, new LogMessageEventArgs( LogLevel.ERROR, Resources.INFO_CODE_ANALYSIS, DateTime.Now, string.Empty, string.Empty, noFileMessage ) );
                         }
                     }
                 }

@@ -182,7 +182,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                         catch (Exception ex)
                         {
                             var tempError = string.Format(Properties.Resources.ERR_GENERATE_BCG, file, Environment.NewLine, ex.Message);
-                            plugin.FireNewLogMessageEvent(this, new LogMessageEventArgs(LogLevel.Error, Properties.Resources.INFO_CREATE_SEQ, DateTime.Now, string.Empty, string.Empty, tempError));
+                            plugin.FireNewLogMessageEvent(this, new LogMessageEventArgs(LogLevel.ERROR, Properties.Resources.INFO_CREATE_SEQ, DateTime.Now, string.Empty, string.Empty, tempError));
                             errorMessage = tempError;
                             return false;
                         }
@@ -194,7 +194,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                     else
                     {
                         var tempError = string.Format(Properties.Resources.ERR_UNKNOWN_FILE_EXT, file);
-                        plugin.FireNewLogMessageEvent(this, new LogMessageEventArgs(LogLevel.Error, Properties.Resources.INFO_CREATE_SEQ, DateTime.Now, string.Empty, string.Empty, tempError));
+                        plugin.FireNewLogMessageEvent(this, new LogMessageEventArgs(LogLevel.ERROR, Properties.Resources.INFO_CREATE_SEQ, DateTime.Now, string.Empty, string.Empty, tempError));
                         errorMessage = tempError;
                         return false;
                     }
@@ -213,7 +213,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                 catch (Exception ex)
                 {
                     var tempError = string.Format(Properties.Resources.ERR_CREATE_SEQ, Environment.NewLine, ex.Message);
-                    plugin.FireNewLogMessageEvent(this, new LogMessageEventArgs(LogLevel.Error, Properties.Resources.INFO_CREATE_SEQ, DateTime.Now, string.Empty, string.Empty, tempError));
+                    plugin.FireNewLogMessageEvent(this, new LogMessageEventArgs(LogLevel.ERROR, Properties.Resources.INFO_CREATE_SEQ, DateTime.Now, string.Empty, string.Empty, tempError));
                     errorMessage = tempError;
                     return false;
                 }

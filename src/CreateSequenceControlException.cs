@@ -1,12 +1,6 @@
 using System;
 using System.ComponentModel.Composition;
 
-using RealTimeTestManager.Plugin.Contracts;
-using torneTec.RealTimeTesting.TestExecution.TestConfiguration;
-using torneTec.Model.TestAutomation.PlatformManagement;
-using torneTec.Model.TestAutomation.TestConfiguration;
-using torneTec.RealTimeTesting.TestExecution.TestAutomation.TestConfiguration;
-using torneTec.RealTimeTesting.TestExecution.TestAutomation.Services.Default;
 
 namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using torneTec.Model.TestAutomation.PlatformManagement;
-using torneTec.Model.TestAutomation.TestConfiguration;
-using torneTec.RealTimeTesting.TestExecution.TCL;
 using System.ComponentModel.Composition;
 
 namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation

@@ -28,7 +28,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         if (!success)
         {
           // A failed write is only logged; the caller is not told.
-          plugin.FireNewLogMessageEvent(this, new LogMessageEventArgs(LogLevel.Error, Properties.Resources.RTTM_LONG_NAME, System.DateTime.Now, string.Empty, string.Empty, Properties.Resources.ERR_CANNOT_SAVE_VIEW_SETTINGS_STATE));
+          plugin.FireNewLogMessageEvent(this, new LogMessageEventArgs(LogLevel.ERROR, Properties.Resources.RTTM_LONG_NAME, System.DateTime.Now, string.Empty, string.Empty, Properties.Resources.ERR_CANNOT_SAVE_VIEW_SETTINGS_STATE));
         }
       }
     }

@@ -1,0 +1,203 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Contracts;
+using torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties;
+
+namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
+{
+    /// <summary>
+    /// Index of each configuration in the code checker's configuration box.
+    /// </summary>
+    public enum ConfigurationCodeCheckerIndex
+    {
+        Critical,
+        Rtt,
+        All,
+        Custom
+    }
+
+    /// <summary>
+    /// What one analysis gave back to the control.
+    /// </summary>
+    public class CodeCheckerResult
+    {
+        public CodeChecker.Result Result { get; set; }
+
+        public string Output { get; set; }
+
+        public string Errors { get; set; }
+    }
+
+    /// <summary>
+    /// Checks Python files with the code checker tool (pylint) and hands its messages to the
+    /// result view through the plugin.
+    /// </summary>
+    public class CodeChecker
+    {
+        /// <summary>
+        /// Each message is written on one line, fields split by '|', the message text last.
+        /// </summary>
+        private const string MessageTemplate = "{abspath}|{module}|{obj}|{line}|{msg_id}|{category}|{symbol}|{msg}";
+
+        private Plugin plugin;
+
+        public enum Result
+        {
+            Success,
+            Error,
+            Exception,
+            Aborted,
+            Undefined
+        }
+
+        public CodeChecker(Plugin plugin)
+        {
+            this.plugin = plugin;
+        }
+
+        /// <summary>
+        /// "builtin:critical", "builtin:rtt", "builtin:all" or the path of a custom .rc file.
+        /// </summary>
+        public string Configuration { get; set; }
+
+        public List<string> Input { get; set; }
+
+        /// <summary>
+        /// Runs the code checker on the input files. A syntax error or a failure of the tool
+        /// gives Error with the tool's text in errors; a cancel request of the worker gives
+        /// Aborted.
+        /// </summary>
+        public Result Analyse(out string output, out string errors, BackgroundWorker worker)
+        {
+            output = string.Empty;
+            errors = string.Empty;
+            try
+            {
+                Process process = new Process();
+                process.StartInfo.CreateNoWindow = true;
+                process.StartInfo.UseShellExecute = false;
+                process.StartInfo.RedirectStandardOutput = true;
+                process.StartInfo.RedirectStandardError = true;
+                process.StartInfo.FileName = Path.Combine(this.plugin.ToolPath, Resources.TOOL_NAME_CODECHECKER);
+                process.StartInfo.Arguments = this.GetArguments();
+                process.StartInfo.EnvironmentVariables["PYTHONPATH"] = string.Join(Path.PathSeparator.ToString(), GetModulePaths());
+
+                StringBuilder stdout = new StringBuilder();
+                StringBuilder stderr = new StringBuilder();
+                process.OutputDataReceived += (sender, e) => { if (e.Data != null) { stdout.AppendLine(e.Data); } };
+                process.ErrorDataReceived += (sender, e) => { if (e.Data != null) { stderr.AppendLine(e.Data); } };
+                process.Start();
+                process.BeginOutputReadLine();
+                process.BeginErrorReadLine();
+                while (!process.WaitForExit(100))
+                {
+                    if (worker != null && worker.CancellationPending)
+                    {
+                        process.Kill();
+                        process.WaitForExit();
+                        return Result.Aborted;
+                    }
+                }
+                process.WaitForExit();
+                output = stdout.ToString();
+                errors = stderr.ToString();
+
+                // Exit status bits 1 (fatal) and 32 (usage error) mean the tool itself failed;
+                // a file that does not parse is reported as message E0001.
+                if ((process.ExitCode & (1 | 32)) != 0 || output.Contains("|E0001|"))
+                {
+                    errors = (output + errors).TrimEnd();
+                    return Result.Error;
+                }
+                return Result.Success;
+            }
+            catch (Exception ex)
+            {
+                errors = ex.Message;
+                return Result.Exception;
+            }
+        }
+
+        /// <summary>
+        /// Clears the result view, then passes each message of the tool's output to it.
+        /// </summary>
+        public void DisplayResult(string output)
+        {
+            this.plugin.FireNewCodeCheckerMessageEvent(this, new CodeCheckerMessageEventArgs(CodeCheckerMessageIcon.Info, string.Empty, string.Empty, string.Empty, string.Empty, 0, string.Empty, string.Empty, true));
+            foreach (string line in output.Split('\n'))
+            {
+                string[] fields = line.TrimEnd('\r').Split(new char[] { '|' }, 8);
+                int lineNumber;
+                if (fields.Length == 8 && int.TryParse(fields[3], out lineNumber))
+                {
+                    this.plugin.FireNewCodeCheckerMessageEvent(this, new CodeCheckerMessageEventArgs(GetIcon(fields[5]), fields[4], fields[0], fields[1], fields[2], lineNumber, fields[7], fields[6], false));
+                }
+            }
+        }
+
+        private string GetArguments()
+        {
+            StringBuilder arguments = new StringBuilder();
+            switch (this.Configuration)
+            {
+                case "builtin:critical":
+                    arguments.Append("--errors-only ");
+                    break;
+                case "builtin:rtt":
+                    arguments.Append("--disable=C,R ");
+                    break;
+                case "builtin:all":
+                    break;
+                default:
+                    arguments.AppendFormat("\"--rcfile={0}\" ", this.Configuration);
+                    break;
+            }
+            arguments.AppendFormat("--reports=n --score=n \"--msg-template={0}\"", MessageTemplate);
+            foreach (string file in this.Input)
+            {
+                arguments.AppendFormat(" \"{0}\"", file);
+            }
+            return arguments.ToString();
+        }
+
+        /// <summary>
+        /// The code checker's own module paths, and the global ones when the options say so.
+        /// </summary>
+        private static List<string> GetModulePaths()
+        {
+            List<string> paths = new List<string>();
+            string[] modulePaths;
+            bool useGlobal;
+            ConfigurationAdapter.ReadModulePaths(out modulePaths, true);
+            paths.AddRange(modulePaths);
+            if (ConfigurationAdapter.ReadCodeCheckerUseGloablModulePaths(out useGlobal) && useGlobal)
+            {
+                ConfigurationAdapter.ReadModulePaths(out modulePaths, false);
+                paths.AddRange(modulePaths);
+            }
+            return paths;
+        }
+
+        private static CodeCheckerMessageIcon GetIcon(string category)
+        {
+            switch (category)
+            {
+                case "fatal":
+                case "error":
+                    return CodeCheckerMessageIcon.Error;
+                case "warning":
+                    return CodeCheckerMessageIcon.Warning;
+                case "convention":
+                case "refactor":
+                case "info":
+                    return CodeCheckerMessageIcon.Info;
+                default:
+                    return CodeCheckerMessageIcon.Question;
+            }
+        }
+    }
+}
