@@ -66,8 +66,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         /// </summary>
         internal static GroupBox CreateModulePathBox(TextBox textBoxModulePaths, System.Drawing.Point location)
         {
-            textBoxModulePaths.Dock = DockStyle.Fill;
             textBoxModulePaths.Multiline = true;
+            textBoxModulePaths.Dock = DockStyle.Fill;
             textBoxModulePaths.Name = "textBoxModulePaths";
             textBoxModulePaths.ScrollBars = ScrollBars.Both;
             textBoxModulePaths.WordWrap = false;

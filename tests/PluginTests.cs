@@ -52,6 +52,48 @@ namespace Plugin.Tests
         }
 
         [Fact]
+        public void ConnectedBoardsShowInTheSequenceViewAndTheServerLogReachesTheHost()
+        {
+            using (PluginClass plugin = new PluginClass(true))
+            {
+                List<LogMessageEventArgs> log = new List<LogMessageEventArgs>();
+                plugin.NewLogMessageEvent += (sender, e) => log.Add(e);
+                SequenceControl view = (SequenceControl)plugin.GetUserControl(UserControlType.SEQUENCE);
+                Ui.Show(view);
+
+                plugin.Connect("MicroAutoBox II", BoardType.MicroAutoBoxII);
+                plugin.AccessBoard("MicroAutoBox II", BoardType.MicroAutoBoxII);
+                Assert.Equal(new[] { "MicroAutoBox II" }, view.BoardNames);
+                DevExpress.XtraGrid.Views.Grid.GridView boards = Ui.Get<DevExpress.XtraGrid.Views.Grid.GridView>(view, "gridViewBoards");
+                Ui.WaitFor(() => boards.RowCount == 1);
+                Assert.Equal("MicroAutoBox II", boards.GetRowCellDisplayText(0, boards.Columns[0]));
+                Assert.Contains(log, e => e.LogLevel == LogLevel.INFO);
+
+                log.Clear();
+                plugin.AccessBoard(string.Empty, BoardType.MicroAutoBoxII);
+                plugin.AccessBoard("other", BoardType.MicroAutoBoxII);
+                Assert.Equal(2, log.Count(e => e.LogLevel == LogLevel.ERROR));
+
+                plugin.Disconnect("MicroAutoBox II");
+                Assert.Empty(view.BoardNames);
+                Ui.WaitFor(() => boards.RowCount == 0);
+                Assert.Equal(0, boards.RowCount);
+            }
+        }
+
+        [Fact]
+        public void AboutShowsTheVersionItIsGiven()
+        {
+            using (PluginClass plugin = new PluginClass(false))
+            {
+                Control about = plugin.GetUserControl(UserControlType.ABOUT);
+                string[] texts = about.Controls.OfType<Label>().Select(label => label.Text).ToArray();
+                Assert.Equal(new[] { Resources.ABOUT_CONTROL_NAME, plugin.GetVersion().ToString(), Resources.ABOUT_CONTROL_COPYRIGHT }, texts);
+                Assert.NotNull(about.Controls.OfType<PictureBox>().Single().Image);
+            }
+        }
+
+        [Fact]
         public void HelpOpensTheTopicsFileInTheHelpFolder()
         {
             Environment.SetEnvironmentVariable("RTT_HELP_PATH", this.Folder);
