@@ -46,6 +46,9 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         public CreateSequenceControl(Plugin plugin, ServerCollection serverCollection)
         {
             InitializeComponent();
+            // The designer sets the start value before TextChanged is subscribed, so it is taken
+            // here as the last accepted value (else the first revert would give 0).
+            priorityBeforeChange = prioritySpinBox.Value;
             this.plugin = plugin;
             this.serverCollection = serverCollection;
             // Starts on the first channel, PreComputation.
@@ -258,12 +261,16 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             sequencesEditBox.Focus();
         }
         /// <summary>
-        /// Writes back the values captured on Load. Files goes through the setter, which adds items
-        /// to the list rather than replacing it.
+        /// Writes back the values captured on Load: the files checked then are checked again and
+        /// no others, and a typed text not yet added is dropped.
         /// </summary>
         public void Cancel()
         {
-            Files = startValueFiles;
+            foreach (CheckedListBoxItem box in sequencesEditBox.Properties.Items)
+            {
+                box.CheckState = startValueFiles.Contains(box.Value) ? CheckState.Checked : CheckState.Unchecked;
+            }
+            sequencesEditBox.Text = sequencesEditBox.Properties.GetCheckedItems().ToString();
             IgnoreMissingModule = startValueIgnoreMissingModule;
             SequenceChannel = startValueSequenceChannel;
             Priority = startValuePriority;

@@ -59,7 +59,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Core
                 string path = Environment.GetEnvironmentVariable(ToolPathVariable);
                 if (string.IsNullOrEmpty(path))
                 {
-                    string folder = Path.GetDirectoryName(typeof(ServerCollection).Assembly.Location);
+                    // CodeBase, not Location: a shadow-copying runner (xunit) copies the assemblies, not the tools.
+                    string folder = Path.GetDirectoryName(new Uri(typeof(ServerCollection).Assembly.CodeBase).LocalPath);
                     path = Path.Combine(folder, "tools");
                 }
                 return path;
