@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
 using torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Contracts;
 using torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties;
@@ -106,11 +107,23 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                 output = stdout.ToString();
                 errors = stderr.ToString();
 
-                // Exit status bits 1 (fatal) and 32 (usage error) mean the tool itself failed;
-                // a file that does not parse is reported as message E0001.
-                if ((process.ExitCode & (1 | 32)) != 0 || output.Contains("|E0001|"))
+                // A file that does not parse is reported as message E0001. The control shows a
+                // syntax error as Python words one: the place four lines from the end, then
+                // "SyntaxError: invalid syntax".
+                foreach (string[] fields in ParseMessages(output))
                 {
-                    errors = (output + errors).TrimEnd();
+                    if (fields[4] == "E0001")
+                    {
+                        errors = string.Join("\n", "  File \"" + Path.GetFullPath(fields[0]) + "\", line " + fields[3], "    " + fields[7], "    ^", "SyntaxError: invalid syntax");
+                        return Result.Error;
+                    }
+                }
+
+                // Exit status bits 2, 4, 8 and 16 tell the categories of the messages found; any
+                // other bit (1 fatal, 32 usage error, a crash) means the tool itself failed.
+                if ((process.ExitCode & ~(2 | 4 | 8 | 16)) != 0)
+                {
+                    errors = GetToolError(output, errors, process.ExitCode);
                     return Result.Error;
                 }
                 return Result.Success;
@@ -128,15 +141,48 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         public void DisplayResult(string output)
         {
             this.plugin.FireNewCodeCheckerMessageEvent(this, new CodeCheckerMessageEventArgs(CodeCheckerMessageIcon.Info, string.Empty, string.Empty, string.Empty, string.Empty, 0, string.Empty, string.Empty, true));
+            foreach (string[] fields in ParseMessages(output))
+            {
+                this.plugin.FireNewCodeCheckerMessageEvent(this, new CodeCheckerMessageEventArgs(GetIcon(fields[5]), fields[4], fields[0], fields[1], fields[2], int.Parse(fields[3]), fields[7], fields[6], false));
+            }
+        }
+
+        /// <summary>
+        /// The fields of each line of the tool's output that is a message written by the template.
+        /// </summary>
+        private static IEnumerable<string[]> ParseMessages(string output)
+        {
             foreach (string line in output.Split('\n'))
             {
                 string[] fields = line.TrimEnd('\r').Split(new char[] { '|' }, 8);
                 int lineNumber;
                 if (fields.Length == 8 && int.TryParse(fields[3], out lineNumber))
                 {
-                    this.plugin.FireNewCodeCheckerMessageEvent(this, new CodeCheckerMessageEventArgs(GetIcon(fields[5]), fields[4], fields[0], fields[1], fields[2], lineNumber, fields[7], fields[6], false));
+                    yield return fields;
                 }
             }
+        }
+
+        /// <summary>
+        /// What the tool said when it failed: its error output and the lines of its output that
+        /// are no message headers and no messages but fatal ones, after a line with the exit code.
+        /// The control shows the last three lines, so there are at least three.
+        /// </summary>
+        private static string GetToolError(string output, string errors, int exitCode)
+        {
+            List<string> lines = new List<string>() { string.Format("{0} exited with code {1}.", Resources.TOOL_NAME_CODECHECKER, exitCode) };
+            foreach (string line in (output + errors).Split('\n').Select(text => text.TrimEnd('\r')))
+            {
+                if (line.Trim().Length > 0 && !line.StartsWith("*************") && !ParseMessages(line).Any(fields => fields[5] != "fatal"))
+                {
+                    lines.Add(line);
+                }
+            }
+            while (lines.Count < 3)
+            {
+                lines.Insert(0, string.Empty);
+            }
+            return string.Join("\n", lines);
         }
 
         private string GetArguments()
@@ -151,6 +197,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                     arguments.Append("--disable=C,R ");
                     break;
                 case "builtin:all":
+                    arguments.Append("--enable=all ");
                     break;
                 default:
                     arguments.AppendFormat("\"--rcfile={0}\" ", this.Configuration);

@@ -358,7 +358,15 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                         {
                             // The path is put in quotes so that a path with spaces is passed as
                             // one argument; the handler waits until the started process is idle.
-                            System.Diagnostics.Process.Start( "\"" + ccMessage.FullPath + "\"" ).WaitForInputIdle();
+                            try
+                            {
+                                System.Diagnostics.Process.Start( "\"" + ccMessage.FullPath + "\"" ).WaitForInputIdle();
+                            }
+                            catch ( Exception ex )
+                            {
+                                // A file that cannot be opened is logged, as a missing one is.
+                                parentPlugin.FireNewLogMessageEvent( this, new LogMessageEventArgs( LogLevel.ERROR, Resources.INFO_CODE_ANALYSIS, DateTime.Now, string.Empty, string.Empty, string.Format( Resources.ERR_OPEN_SEQ, ccMessage.FullPath ) + " " + ex.Message ) );
+                            }
                         }
                         else
                         {
