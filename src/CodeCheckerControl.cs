@@ -225,11 +225,11 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             // shown.
             if ((3 < sArray.Length) && (0 == sArray[sArray.Length - 1].CompareTo("SyntaxError: invalid syntax")))
             {
-                message = Properties.Resources.ERR_SYNTAX_ERROR_OCCURRED + "\n" + sArray[sArray.Length - 4].Trim();
+                message = string.Format(Properties.Resources.ERR_SYNTAX_ERROR_OCCURRED, this.FileToCheck) + "\n" + sArray[sArray.Length - 4].Trim();
             }
             else
             {
-                message = Properties.Resources.ERR_ERROR_OCCURRED + "\n" + sArray[sArray.Length - 3].Trim() + "\n" + sArray[sArray.Length - 2].Trim() + "\n" + sArray[sArray.Length - 1].Trim();
+                message = string.Format(Properties.Resources.ERR_ERROR_OCCURRED, this.FileToCheck) + "\n" + sArray[sArray.Length - 3].Trim() + "\n" + sArray[sArray.Length - 2].Trim() + "\n" + sArray[sArray.Length - 1].Trim();
             }
 
             MessageBox.Show(message, Resources.ERROR, MessageBoxButtons.OK, MessageBoxIcon.Error);

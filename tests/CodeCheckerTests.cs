@@ -187,12 +187,12 @@ namespace Plugin.Tests
             Assert.Equal((Resources.ERR_FILES_CANNOT_READ + "\n" + longMissing).Remove(1023) + " [...]", this.Analyze(longMissing).Single());
 
             string syntax = this.File("syntax.py", "def f(:\n    pass\n");
-            Assert.Equal(new[] { Resources.ERR_SYNTAX_ERROR_OCCURRED + "\nFile \"" + syntax + "\", line 1" }, this.Analyze(syntax));
+            Assert.Equal(new[] { string.Format(Resources.ERR_SYNTAX_ERROR_OCCURRED, syntax) + "\nFile \"" + syntax + "\", line 1" }, this.Analyze(syntax));
 
             string faults = this.File("faults.py", Faults);
             string rc = Path.Combine(this.Folder, "gone.rc");
             this.checker.SelectedConfiguration = rc;
-            Assert.Equal(new[] { Resources.ERR_ERROR_OCCURRED + "\n\npylint.exe exited with code 32.\nThe config file " + rc + " doesn't exist!" }, this.Analyze(faults));
+            Assert.Equal(new[] { string.Format(Resources.ERR_ERROR_OCCURRED, faults) + "\n\npylint.exe exited with code 32.\nThe config file " + rc + " doesn't exist!" }, this.Analyze(faults));
 
             this.checker.SelectedIndex = (int)ConfigurationCodeCheckerIndex.Rtt;
             this.Analyze(faults);
