@@ -1,4 +1,5 @@
 // Stand-in for the RTT Manager's Core library (the host, not available here): the sequences of a simulated board.
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
@@ -53,13 +54,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Core
         /// </summary>
         public void RunAll()
         {
-            foreach (Sequence sequence in this.Snapshot())
-            {
-                if (sequence.IsIn(Sequence.RunFrom))
-                {
-                    sequence.Run();
-                }
-            }
+            this.MoveAll(Sequence.RunFrom, sequence => sequence.Run());
         }
 
         /// <summary>
@@ -67,13 +62,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Core
         /// </summary>
         public void PauseAll()
         {
-            foreach (Sequence sequence in this.Snapshot())
-            {
-                if (sequence.IsIn(Sequence.PauseFrom))
-                {
-                    sequence.Pause();
-                }
-            }
+            this.MoveAll(Sequence.PauseFrom, sequence => sequence.Pause());
         }
 
         /// <summary>
@@ -81,13 +70,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Core
         /// </summary>
         public void ContinueAll()
         {
-            foreach (Sequence sequence in this.Snapshot())
-            {
-                if (sequence.IsIn(Sequence.ContinueFrom))
-                {
-                    sequence.Continue();
-                }
-            }
+            this.MoveAll(Sequence.ContinueFrom, sequence => sequence.Continue());
         }
 
         /// <summary>
@@ -95,13 +78,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Core
         /// </summary>
         public void StopAll()
         {
-            foreach (Sequence sequence in this.Snapshot())
-            {
-                if (sequence.IsIn(Sequence.StopFrom))
-                {
-                    sequence.Stop();
-                }
-            }
+            this.MoveAll(Sequence.StopFrom, sequence => sequence.Stop());
         }
 
         internal void Remove(Sequence sequence)
@@ -116,6 +93,20 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Core
         internal void FireChanged()
         {
             this.Parent.ServerCollection.FireBoardChangedEvent(this, new BoardChangedEventArgs(this.Parent, ChangeType.SEQUENCE_CHANGED));
+        }
+
+        /// <summary>
+        /// Makes the move on each sequence whose state allows it.
+        /// </summary>
+        private void MoveAll(SequenceState[] from, Action<Sequence> move)
+        {
+            foreach (Sequence sequence in this.Snapshot())
+            {
+                if (sequence.IsIn(from))
+                {
+                    move(sequence);
+                }
+            }
         }
 
         private Sequence[] Snapshot()
