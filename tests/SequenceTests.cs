@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using torneTec.RealTimeTesting.RealTimeTestManager.Core;
 using torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Contracts;
@@ -21,6 +22,12 @@ namespace Plugin.Tests
     {
         private const string BoardName = "MicroAutoBox II";
         private const BindingFlags Hidden = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        /// <summary>
+        /// A .py whose run lasts until it is stopped, so that states read after a move are the move's.
+        /// </summary>
+        private const string Sleeps = "import time\ntime.sleep(60)\n";
+
         private readonly List<PluginClass> plugins = new List<PluginClass>();
         private readonly List<LogMessageEventArgs> log = new List<LogMessageEventArgs>();
 
@@ -106,13 +113,6 @@ namespace Plugin.Tests
             menu.Close();
         }
 
-        private static void SetLastError(Sequence sequence, string value, string completeText)
-        {
-            object error = Activator.CreateInstance(typeof(ExecutionError), Hidden, null, new object[] { value }, null);
-            typeof(Sequence).GetField("<LastExecutionError>k__BackingField", Hidden).SetValue(sequence, error);
-            typeof(Sequence).GetField("<LastExecutionErrorCompleteText>k__BackingField", Hidden).SetValue(sequence, completeText);
-        }
-
         /// <summary>
         /// Runs the action and answers the file dialog it opens (Mono's) with the files.
         /// </summary>
@@ -193,7 +193,7 @@ namespace Plugin.Tests
             SequenceControl view = Show<SequenceControl>(plugin, UserControlType.SEQUENCE);
             List<string> analysed = new List<string>();
             view.StaticCodeAnalysisCommandInvokedEvent += (sender, e) => analysed.Add(e.FileToCheck);
-            string first = this.File("first.py", "x = 1\n");
+            string first = this.File("first.py", Sleeps);
             Assert.Empty(DropOnBoard(view, first, this.File("second.py", "y = 2\n")));
             GridView sequences = Sequences(view, 2);
 
@@ -206,9 +206,6 @@ namespace Plugin.Tests
             Choose(view, sequences, 0, Resources.MENU_ITEM_STOP);
             Assert.Equal("first:STOPPED second:INIT", States(view));
 
-            SetLastError((Sequence)sequences.GetRow(0), "Division by zero", "Line 1: Division by zero");
-            Choose(view, sequences, 0, Resources.MENU_ITEM_COPY_ERROR_TEXT);
-            Assert.Equal("Line 1: Division by zero", Clipboard.GetText());
             Choose(view, sequences, 0, Resources.MENU_ITEM_CODE_ANALYSIS);
             Assert.Equal(new[] { first }, analysed);
 
@@ -231,7 +228,7 @@ namespace Plugin.Tests
         {
             PluginClass plugin = this.Start();
             SequenceControl view = Show<SequenceControl>(plugin, UserControlType.SEQUENCE);
-            Assert.Empty(DropOnBoard(view, this.File("a.py", "a = 1\n"), this.File("b.py", "b = 1\n")));
+            Assert.Empty(DropOnBoard(view, this.File("a.py", Sleeps), this.File("b.py", Sleeps)));
             GridView boards = Ui.Get<GridView>(view, "gridViewBoards");
             Sequences(view, 2);
 
@@ -356,6 +353,26 @@ namespace Plugin.Tests
         }
 
         [Fact]
+        public void ARunEndingInAnExceptionShowsItsErrorWhoseWholeTextTheMenuCopies()
+        {
+            SequenceControl view = Show<SequenceControl>(this.Start(), UserControlType.SEQUENCE);
+            DropOnBoard(view, this.File("fails.py", "def f():\n    return 1 / 0\n\nf()\n"));
+            GridView sequences = Sequences(view, 1);
+
+            Choose(view, sequences, 0, Resources.MENU_ITEM_RUN);
+            Ui.WaitFor(() => States(view) == "fails:FINISHED");
+            string shown = sequences.GetRowCellDisplayText(0, Ui.Get<GridColumn>(view, "gridColumnLastError"));
+            Assert.StartsWith("Traceback (most recent call last):", shown);
+            Assert.EndsWith("\nZeroDivisionError: division by zero", shown);
+            ContextMenuStrip menu = RightClick(view, sequences, 0);
+            ToolStripItem copy = menu.Items[Resources.MENU_ITEM_COPY_ERROR_TEXT];
+            Assert.True(copy.Enabled);
+            copy.PerformClick();
+            menu.Close();
+            Assert.Equal(shown, Clipboard.GetText());
+        }
+
+        [Fact]
         public void MenuEnablesWhatTheStateAllows()
         {
             SequenceControl view = Show<SequenceControl>(this.Start(), UserControlType.SEQUENCE);
@@ -383,10 +400,6 @@ namespace Plugin.Tests
                 menu.Close();
             }
 
-            SetLastError(sequence, "failed", "failed in line 1");
-            ContextMenuStrip one = RightClick(view, sequences, 0);
-            Assert.Contains(Resources.MENU_ITEM_COPY_ERROR_TEXT, enabled(one));
-            one.Close();
             sequences.SelectAll();
             ContextMenuStrip both = RightClick(view, sequences, 1);
             Assert.Equal(string.Join(",", moves.Concat(new[] { always, Resources.MENU_ITEM_OPEN })), enabled(both));
@@ -399,7 +412,7 @@ namespace Plugin.Tests
             SequenceControl view = Show<SequenceControl>(this.Start(), UserControlType.SEQUENCE);
             List<string> analysed = new List<string>();
             view.StaticCodeAnalysisCommandInvokedEvent += (sender, e) => analysed.Add(e.FileToCheck);
-            string a = this.File("a.py", "a = 1\n");
+            string a = this.File("a.py", Sleeps);
             DropOnBoard(view, a, this.File("b.py", "b = 1\n"));
             GridView sequences = Sequences(view, 2);
             ContextMenuStrip menu = Ui.Get<ContextMenuStrip>(view, "sequenceMenu");

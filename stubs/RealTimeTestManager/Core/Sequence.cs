@@ -2,7 +2,9 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Diagnostics;
 using System.IO;
+using System.Threading.Tasks;
 
 namespace torneTec.RealTimeTesting.RealTimeTestManager.Core
 {
@@ -30,8 +32,9 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Core
     }
 
     /// <summary>
-    /// A sequence on a board. Each state move raises SEQUENCE_CHANGED; a move the state does not
-    /// allow throws <see cref="InvalidOperationException"/>.
+    /// A sequence on a board. A run hands the .bcg to python3 in the background. Each state move,
+    /// and the end of a run, raises SEQUENCE_CHANGED; a move the state does not allow throws
+    /// <see cref="InvalidOperationException"/>.
     /// </summary>
     public class Sequence
     {
@@ -40,7 +43,9 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Core
         internal static readonly SequenceState[] ContinueFrom = { SequenceState.PAUSED };
         internal static readonly SequenceState[] StopFrom = { SequenceState.RUNNING, SequenceState.PAUSED };
 
+        private readonly object syncRoot = new object();
         private bool removed;
+        private Process process;
 
         internal Sequence(SequenceCollection parent, string fullPath, SequenceChannel channel, int priority, string description)
         {
@@ -70,25 +75,27 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Core
         public string Description { get; }
 
         /// <summary>
-        /// Error of the last run, or null (the simulation never fails).
+        /// Error of the last run (the last line of its error text), or null.
         /// </summary>
-        public ExecutionError LastExecutionError { get; }
+        public ExecutionError LastExecutionError { get; private set; }
 
         /// <summary>
         /// Full text of the last run's error, or null.
         /// </summary>
-        public string LastExecutionErrorCompleteText { get; }
+        public string LastExecutionErrorCompleteText { get; private set; }
 
         public SequenceCollection Parent { get; }
 
         public DatastreamCollection Datastreams { get; }
 
         /// <summary>
-        /// INIT, LOADING, PAUSED or STOPPED to RUNNING.
+        /// INIT, LOADING, PAUSED or STOPPED to RUNNING: a new run, which clears the last error, of
+        /// the .bcg by the python3 on PATH (the one the bytecode generator's "env python3" finds).
+        /// Its end moves to FINISHED; an exception's text becomes the last error.
         /// </summary>
         public void Run()
         {
-            this.Move(SequenceState.RUNNING, "run", RunFrom);
+            this.Move(SequenceState.RUNNING, "run", RunFrom, this.Start);
         }
 
         /// <summary>
@@ -108,11 +115,11 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Core
         }
 
         /// <summary>
-        /// RUNNING or PAUSED to STOPPED.
+        /// RUNNING or PAUSED to STOPPED: ends the run's process.
         /// </summary>
         public void Stop()
         {
-            this.Move(SequenceState.STOPPED, "stop", StopFrom);
+            this.Move(SequenceState.STOPPED, "stop", StopFrom, this.Kill);
         }
 
         /// <summary>
@@ -130,15 +137,63 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Core
             return Array.IndexOf(states, this.State) >= 0;
         }
 
-        private void Move(SequenceState to, string action, SequenceState[] from)
+        private void Move(SequenceState to, string action, SequenceState[] from, Action act = null)
         {
-            this.ThrowIfRemoved();
-            if (!this.IsIn(from))
+            lock (this.syncRoot)
             {
-                throw new InvalidOperationException(string.Format("Cannot {0} sequence '{1}' in state {2}.", action, this.Name, this.State));
+                this.ThrowIfRemoved();
+                if (!this.IsIn(from))
+                {
+                    throw new InvalidOperationException(string.Format("Cannot {0} sequence '{1}' in state {2}.", action, this.Name, this.State));
+                }
+                act?.Invoke();
+                this.State = to;
             }
-            this.State = to;
             this.Parent.FireChanged();
+        }
+
+        private void Start()
+        {
+            this.Kill();
+            Process run = new Process();
+            run.StartInfo = new ProcessStartInfo("python3", "\"" + this.FullPath + "\"") { UseShellExecute = false, RedirectStandardError = true };
+            run.Start();
+            this.process = run;
+            this.LastExecutionError = null;
+            this.LastExecutionErrorCompleteText = null;
+            Task.Run(() => this.End(run, run.StandardError.ReadToEnd()));
+        }
+
+        /// <summary>
+        /// The run ended by itself (a killed one is no longer this.process).
+        /// </summary>
+        private void End(Process run, string errors)
+        {
+            run.WaitForExit();
+            lock (this.syncRoot)
+            {
+                if (run != this.process)
+                {
+                    return;
+                }
+                this.process = null;
+                if (run.ExitCode != 0)
+                {
+                    this.LastExecutionErrorCompleteText = errors.Trim();
+                    this.LastExecutionError = new ExecutionError(this.LastExecutionErrorCompleteText.Substring(this.LastExecutionErrorCompleteText.LastIndexOf('\n') + 1));
+                }
+                this.State = SequenceState.FINISHED;
+            }
+            this.Parent.FireChanged();
+        }
+
+        private void Kill()
+        {
+            if (this.process != null && !this.process.HasExited)
+            {
+                this.process.Kill();
+            }
+            this.process = null;
         }
 
         private void ThrowIfRemoved()

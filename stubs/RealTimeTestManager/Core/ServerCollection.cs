@@ -8,7 +8,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Core
 {
     /// <summary>
     /// Entry point to the boards: connects, accesses and disconnects them and raises their events.
-    /// Events are raised on the caller's thread.
+    /// Events are raised on the caller's thread; the end of a sequence's run on a background thread.
     /// </summary>
     public class ServerCollection : IDisposable
     {
