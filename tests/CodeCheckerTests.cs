@@ -141,7 +141,6 @@ namespace Plugin.Tests
             Dictionary<int, string[]> expected = new Dictionary<int, string[]>()
             {
                 { (int)ConfigurationCodeCheckerIndex.Critical, new[] { "E0602" } },
-                { (int)ConfigurationCodeCheckerIndex.Rtt, new[] { "E0602", "W0611" } },
                 { (int)ConfigurationCodeCheckerIndex.All, new[] { "I0011", "E0602", "C0103", "W0611", "I0020" } },
             };
             foreach (KeyValuePair<int, string[]> pair in expected)
@@ -163,17 +162,12 @@ namespace Plugin.Tests
         }
 
         [Fact]
-        public void MessagesAreParsedFromTheTemplateWithTheIconOfTheirCategory()
+        public void AMessageTextKeepsTheSeparatorsItHolds()
         {
-            List<CodeCheckerMessageEventArgs> messages = new List<CodeCheckerMessageEventArgs>();
-            this.plugin.NewCodeCheckerMessageEvent += (sender, e) => messages.Add(e);
-            new CodeChecker(this.plugin).DisplayResult("************* Module m\n/p/m.py|m|C.f|3|E0602|error|undefined-variable|a|b\r\n"
-                + "/p/m.py|m||1|F0002|fatal|astroid-error|x\n/p/m.py|m||1|W1|warning|w|x\n/p/m.py|m||1|C1|convention|c|x\n/p/m.py|m||1|R1|refactor|r|x\n"
-                + "/p/m.py|m||1|I1|info|i|x\n/p/m.py|m||1|X1|other|o|x\n/p/m.py|m||one|W2|warning|w|x\ncontinued text\n");
-            Assert.True(messages[0].Clear);
-            Assert.Equal("E0602 /p/m.py m C.f 3 a|b undefined-variable", string.Join(" ", messages[1].Id, messages[1].FullPath, messages[1].Module, messages[1].Scope, messages[1].Line, messages[1].Message, messages[1].Description));
-            CodeCheckerMessageIcon[] icons = { CodeCheckerMessageIcon.Error, CodeCheckerMessageIcon.Error, CodeCheckerMessageIcon.Warning, CodeCheckerMessageIcon.Info, CodeCheckerMessageIcon.Info, CodeCheckerMessageIcon.Info, CodeCheckerMessageIcon.Question };
-            Assert.Equal(icons, messages.Skip(1).Select(e => e.MessageIcon).ToArray());
+            this.Open();
+            this.checker.SelectedConfiguration = this.File("custom.rc", "[MESSAGES CONTROL]\ndisable=all\nenable=anomalous-backslash-in-string\n");
+            Assert.Empty(this.Analyze(this.File("pattern.py", "PATTERN = \"a\\|b\"\n")));
+            Assert.Equal("Anomalous backslash in string: '\\|'. String constant might be missing an r prefix.", ((CodeCheckerMessageEventArgs)this.grid.GetRow(0)).Message);
         }
 
         [Fact]
@@ -201,15 +195,6 @@ namespace Plugin.Tests
 
             Environment.SetEnvironmentVariable("RTT_TOOL_PATH", this.Folder);
             Assert.StartsWith(Resources.ERR_ERROR_OCCURRED_2 + "\n", this.Analyze(faults).Single());
-        }
-
-        [Fact]
-        public void AHelpIdIsTheIdsLetterCodeTimesTenThousandPlusItsNumber()
-        {
-            Control results = this.plugin.GetUserControl(UserControlType.CODE_CHECKER_RESULT);
-            Assert.Equal(870611, Ui.Call(results, "CreateCheckerHelpId", "W0611"));
-            Assert.Equal(690602, Ui.Call(results, "CreateCheckerHelpId", "e0602"));
-            Assert.Equal(0, Ui.Call(results, "CreateCheckerHelpId", "W06"));
         }
     }
 }

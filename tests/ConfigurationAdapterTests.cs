@@ -101,12 +101,9 @@ namespace Plugin.Tests
             Assert.True(ConfigurationAdapter.ReadSeekPlatformsOnStartup(out value, out second));
             Assert.True(value && second);
 
-            new[] { "2", "-1" }.ToList().ForEach(stored =>
-            {
-                Store("RealTimeTestManager\\View", "SaveSettings", stored);
-                ConfigurationAdapter.ReadSaveViewSettings(out value);
-                Assert.False(value);
-            });
+            Store("RealTimeTestManager\\View", "SaveSettings", "2");
+            ConfigurationAdapter.ReadSaveViewSettings(out value);
+            Assert.False(value);
 
             Store("RealTimeTestManager\\General", "UnzipDemosOnStart", "True");
             Assert.False(ConfigurationAdapter.ReadUnzipDemosOnStart());

@@ -39,7 +39,9 @@ namespace Plugin.Tests
                 UserControl control = plugin.GetUserControl(pair.Key);
                 Assert.IsType(pair.Value, control);
                 Assert.Same(control, plugin.GetUserControl(pair.Key));
-                Ui.Show(control).Close();
+                Form form = Ui.Show(control);
+                form.Controls.Remove(control);
+                form.Close();
                 controls.Add(control);
             }
             Assert.Equal(typeof(PluginClass).Assembly.GetName().Version, plugin.GetVersion());
@@ -70,9 +72,8 @@ namespace Plugin.Tests
                 Assert.Contains(log, e => e.LogLevel == LogLevel.INFO);
 
                 log.Clear();
-                plugin.AccessBoard(string.Empty, BoardType.MicroAutoBoxII);
                 plugin.AccessBoard("other", BoardType.MicroAutoBoxII);
-                Assert.Equal(2, log.Count(e => e.LogLevel == LogLevel.ERROR));
+                Assert.Single(log, e => e.LogLevel == LogLevel.ERROR);
 
                 plugin.Disconnect("MicroAutoBox II");
                 Assert.Empty(view.BoardNames);

@@ -13,12 +13,12 @@ namespace DevExpress.XtraGrid.Views.Base;
 [Flags]
 public enum GridRowCellState
 {
-    Default = 0, Focused = 1, Selected = 2, FocusedCell = 4, GridFocused = 8
+    Focused = 1, Selected = 2, FocusedCell = 4
 }
 
 public enum ShowButtonModeEnum
 {
-    Default, ShowAlways, ShowForFocusedRow, ShowForFocusedCell, ShowOnlyInEditor
+    ShowAlways, ShowForFocusedRow, ShowForFocusedCell
 }
 
 public class CustomColumnDisplayTextEventArgs : EventArgs
@@ -28,8 +28,6 @@ public class CustomColumnDisplayTextEventArgs : EventArgs
     public object Value { get; internal set; }
 
     public string DisplayText { get; set; }
-
-    public int ListSourceRowIndex { get; internal set; }
 }
 
 public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);

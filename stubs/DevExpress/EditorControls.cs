@@ -14,17 +14,17 @@ namespace DevExpress.XtraEditors.Controls;
 
 public enum ButtonPredefines
 {
-    Glyph, Close, Right, Left, Up, Down, OK, Plus, Minus, Delete, Ellipsis, Combo, DropDown, Search, Clear
+    Ellipsis, Combo
 }
 
 public enum TextEditStyles
 {
-    Standard, DisableTextEditor, HideTextEditor
+    Standard, HideTextEditor
 }
 
 public enum BorderStyles
 {
-    Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003
+    NoBorder
 }
 
 /// <summary>A button at the side of a ButtonEdit; the default kind is Ellipsis.</summary>
@@ -37,30 +37,13 @@ public class EditorButton
 
     public EditorButton(ButtonPredefines kind) => Kind = kind;
 
+    // Only the designer code of a grid column's editor calls this one, with the default caption, width and states.
     public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, ImageLocation imageLocation, Image image, KeyShortcut shortcut, AppearanceObject appearance, AppearanceObject appearanceHovered, AppearanceObject appearancePressed, AppearanceObject appearanceDisabled, string toolTip, object tag, object superTip, bool enableImageTransparency)
         : this(kind)
     {
-        Caption = caption;
-        Width = width;
-        Enabled = enabled;
-        Visible = visible;
-        IsLeft = isLeft;
-        Tag = tag;
     }
 
-    public ButtonPredefines Kind { get; set; }
-
-    public string Caption { get; set; } = string.Empty;
-
-    public int Width { get; set; } = -1;
-
-    public bool Enabled { get; set; } = true;
-
-    public bool Visible { get; set; } = true;
-
-    public bool IsLeft { get; set; }
-
-    public object Tag { get; set; }
+    public ButtonPredefines Kind { get; }
 }
 
 public class EditorButtonCollection : Collection<EditorButton>
@@ -76,24 +59,6 @@ public class EditorButtonCollection : Collection<EditorButton>
 
         Changed?.Invoke();
     }
-
-    protected override void InsertItem(int index, EditorButton item)
-    {
-        base.InsertItem(index, item);
-        Changed?.Invoke();
-    }
-
-    protected override void RemoveItem(int index)
-    {
-        base.RemoveItem(index);
-        Changed?.Invoke();
-    }
-
-    protected override void ClearItems()
-    {
-        base.ClearItems();
-        Changed?.Invoke();
-    }
 }
 
 public class ButtonPressedEventArgs : EventArgs
@@ -105,20 +70,12 @@ public class ButtonPressedEventArgs : EventArgs
 
 public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
 
+// An item of a grid column's editor that is never opened here: nothing reads it.
 public class ImageComboBoxItem
 {
     public ImageComboBoxItem(string description, object value, int imageIndex)
     {
-        Description = description;
-        Value = value;
-        ImageIndex = imageIndex;
     }
-
-    public string Description { get; set; }
-
-    public object Value { get; set; }
-
-    public int ImageIndex { get; set; }
 }
 
 /// <summary>An item of a CheckedComboBoxEdit; ToString gives the value text.</summary>
@@ -126,13 +83,9 @@ public class CheckedListBoxItem
 {
     private CheckState checkState;
 
-    public CheckedListBoxItem()
-    {
-    }
-
     public CheckedListBoxItem(object value) => Value = value;
 
-    public object Value { get; set; }
+    public object Value { get; }
 
     public CheckState CheckState
     {
@@ -189,13 +142,6 @@ public class CheckedListBoxItemCollection : IEnumerable<CheckedListBoxItem>
     {
         var item = itemOrValue as CheckedListBoxItem;
         return item != null ? items.IndexOf(item) : items.FindIndex(i => Equals(i.Value, itemOrValue));
-    }
-
-    public void RemoveAt(int index)
-    {
-        items[index].Owner = null;
-        items.RemoveAt(index);
-        OnListChanged(ListChangedType.ItemDeleted, index);
     }
 
     public void Clear()

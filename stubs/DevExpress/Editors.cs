@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
@@ -15,7 +14,7 @@ namespace DevExpress.XtraEditors;
 
 public enum ImageLocation
 {
-    Default, TopLeft, TopCenter, TopRight, MiddleLeft, MiddleCenter, MiddleRight, BottomLeft, BottomCenter, BottomRight
+    MiddleCenter
 }
 
 /// <summary>A check box whose text is Properties.Caption.</summary>
@@ -89,7 +88,7 @@ public class ButtonEdit : UserControl
     private void ApplyProperties()
     {
         box.MaxLength = Properties.MaxLength > 0 ? Properties.MaxLength : 32767;
-        box.ReadOnly = Properties.ReadOnly || Properties.TextEditStyle != TextEditStyles.Standard;
+        box.ReadOnly = Properties.TextEditStyle != TextEditStyles.Standard;
         foreach (var button in buttons)
         {
             Controls.Remove(button);
@@ -97,14 +96,13 @@ public class ButtonEdit : UserControl
         }
 
         buttons.Clear();
-        foreach (var editorButton in Properties.Buttons.Where(b => b.Visible))
+        foreach (var editorButton in Properties.Buttons)
         {
             var button = new Button
             {
-                Text = string.IsNullOrEmpty(editorButton.Caption) ? Glyph(editorButton.Kind) : editorButton.Caption,
-                Width = editorButton.Width > 0 ? editorButton.Width : 22,
-                Dock = editorButton.IsLeft ? DockStyle.Left : DockStyle.Right,
-                Enabled = editorButton.Enabled,
+                Text = editorButton.Kind == ButtonPredefines.Ellipsis ? "..." : "\u25BC",
+                Width = 22,
+                Dock = DockStyle.Right,
                 TabStop = false,
                 Padding = Padding.Empty,
                 Font = new Font(FontFamily.GenericSansSerif, 7f),
@@ -118,70 +116,15 @@ public class ButtonEdit : UserControl
         // The text box fills what the docked buttons leave.
         box.BringToFront();
     }
-
-    private static string Glyph(ButtonPredefines kind)
-    {
-        switch (kind)
-        {
-            case ButtonPredefines.Ellipsis:
-                return "...";
-            case ButtonPredefines.Combo:
-            case ButtonPredefines.DropDown:
-            case ButtonPredefines.Down:
-                return "\u25BC";
-            case ButtonPredefines.Plus:
-                return "+";
-            case ButtonPredefines.Minus:
-                return "-";
-            case ButtonPredefines.Close:
-            case ButtonPredefines.Delete:
-            case ButtonPredefines.Clear:
-                return "x";
-            default:
-                return string.Empty;
-        }
-    }
 }
 
 /// <summary>
-/// A ButtonEdit whose Combo/DropDown button opens a drop-down (after ButtonClick); QueryPopUp
-/// comes first and can cancel it. ShowPopup/ClosePopup do the same from code.
+/// A ButtonEdit whose Combo button opens a drop-down (after ButtonClick); QueryPopUp comes first
+/// and can cancel it.
 /// </summary>
 public abstract class PopupBaseEdit : ButtonEdit
 {
-    private ToolStripDropDown popup;
-
     public event CancelEventHandler QueryPopUp;
-
-    public bool IsPopupOpen => popup != null && popup.Visible;
-
-    public void ShowPopup()
-    {
-        var args = new CancelEventArgs();
-        QueryPopUp?.Invoke(this, args);
-        if (args.Cancel)
-        {
-            return;
-        }
-
-        ClosePopup();
-        var settings = Properties as RepositoryItemPopupBase;
-        var size = settings == null || settings.PopupFormSize.IsEmpty ? new Size(Width, 150) : settings.PopupFormSize;
-        Control content = CreatePopupContent();
-        content.Size = size;
-        content.Font = Font;
-        popup = new ToolStripDropDown { Padding = Padding.Empty };
-        popup.Items.Add(new ToolStripControlHost(content) { AutoSize = false, Size = size, Margin = Padding.Empty, Padding = Padding.Empty });
-        popup.Closed += (s, e) => OnPopupClosed(content);
-        popup.Show(this, new Point(0, Height));
-    }
-
-    public void ClosePopup()
-    {
-        var open = popup;
-        popup = null;
-        open?.Close();
-    }
 
     protected abstract Control CreatePopupContent();
 
@@ -192,10 +135,30 @@ public abstract class PopupBaseEdit : ButtonEdit
     protected override void OnClickButton(EditorButton button)
     {
         base.OnClickButton(button);
-        if (button.Kind == ButtonPredefines.Combo || button.Kind == ButtonPredefines.DropDown)
+        if (button.Kind == ButtonPredefines.Combo)
         {
             ShowPopup();
         }
+    }
+
+    private void ShowPopup()
+    {
+        var args = new CancelEventArgs();
+        QueryPopUp?.Invoke(this, args);
+        if (args.Cancel)
+        {
+            return;
+        }
+
+        var settings = Properties as RepositoryItemPopupBase;
+        var size = settings == null || settings.PopupFormSize.IsEmpty ? new Size(Width, 150) : settings.PopupFormSize;
+        Control content = CreatePopupContent();
+        content.Size = size;
+        content.Font = Font;
+        var popup = new ToolStripDropDown { Padding = Padding.Empty };
+        popup.Items.Add(new ToolStripControlHost(content) { AutoSize = false, Size = size, Margin = Padding.Empty, Padding = Padding.Empty });
+        popup.Closed += (s, e) => OnPopupClosed(content);
+        popup.Show(this, new Point(0, Height));
     }
 }
 
@@ -239,14 +202,13 @@ public class MemoExEdit : PopupBaseEdit
             AcceptsReturn = true,
             ScrollBars = ScrollBars.Vertical,
             MaxLength = Properties.MaxLength > 0 ? Properties.MaxLength : 32767,
-            ReadOnly = Properties.ReadOnly,
             Text = Text,
         };
     }
 
     protected override void OnPopupClosed(Control content)
     {
-        if (!Properties.ReadOnly && Text != content.Text)
+        if (Text != content.Text)
         {
             Text = content.Text;
             Properties.RaiseEditValueChanged(this);
@@ -294,12 +256,5 @@ public class SpinEdit : UserControl
     {
         get => Value;
         set => Value = value == null ? 0m : Convert.ToDecimal(value);
-    }
-
-    [Browsable(true)]
-    public override string Text
-    {
-        get => spin.Text;
-        set => spin.Text = value;
     }
 }

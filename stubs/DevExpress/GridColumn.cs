@@ -90,7 +90,7 @@ public class GridColumn
     public ShowButtonModeEnum ShowButtonMode { get; set; }
 
     /// <summary>The view whose Columns hold this column (the detail views of a level template share it).</summary>
-    public GridView View { get; internal set; }
+    internal GridView View { get; set; }
 
     /// <summary>Sets Width to fit the caption and the display texts of the view's rows.</summary>
     public void BestFit() => View?.BestFitColumn(this);
@@ -102,7 +102,7 @@ public class GridColumnCollection : Collection<GridColumn>
 {
     private readonly GridView view;
 
-    public GridColumnCollection(GridView view) => this.view = view;
+    internal GridColumnCollection(GridView view) => this.view = view;
 
     public void AddRange(GridColumn[] columns)
     {

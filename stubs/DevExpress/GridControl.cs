@@ -33,8 +33,6 @@ public class GridLevelTree : GridLevelNode
 
 public class GridControl : UserControl, ISupportInitialize
 {
-    public const int InvalidRowHandle = int.MinValue;
-
     private object dataSource;
     private BaseView mainView;
     private BaseView focusedView;

@@ -10,7 +10,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
-using DevExpress.Utils.Menu;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
@@ -19,24 +18,20 @@ namespace DevExpress.XtraGrid.Views.Grid;
 
 public enum GridMenuType
 {
-    User, Summary, Column, Group, Row
+    Row, Group
 }
 
 public enum DrawFocusRectStyle
 {
-    None, CellFocus, RowFocus, RowFullFocus
+    RowFocus
 }
 
 public class PopupMenuShowingEventArgs : EventArgs
 {
     public GridMenuType MenuType { get; internal set; }
 
-    public DXPopupMenu Menu { get; internal set; }
-
     /// <summary>Where the menu was asked for, in GridControl client coordinates.</summary>
     public Point Point { get; internal set; }
-
-    public GridHitInfo HitInfo { get; internal set; }
 
     public bool Allow { get; set; } = true;
 }
@@ -45,9 +40,6 @@ public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowin
 
 public class CustomMasterRowEventArgs : EventArgs
 {
-    public int RowHandle { get; internal set; }
-
-    public int RelationIndex { get; internal set; }
 }
 
 public delegate void CustomMasterRowEventHandler(object sender, CustomMasterRowEventArgs e);
@@ -200,7 +192,7 @@ public class GridView : ColumnView
                 return current;
             }
 
-            return rows.Count > 0 ? 0 : GridControl.InvalidRowHandle;
+            return rows.Count > 0 ? 0 : -1;
         }
 
         set
@@ -235,12 +227,12 @@ public class GridView : ColumnView
         }
 
         object value = GetValue(GetRow(rowHandle), column.FieldName);
-        var args = new CustomColumnDisplayTextEventArgs { Column = column, Value = value, DisplayText = column.DisplayFormat.Format(value), ListSourceRowIndex = rowHandle };
+        var args = new CustomColumnDisplayTextEventArgs { Column = column, Value = value, DisplayText = column.DisplayFormat.Format(value) };
         Handlers.CustomColumnDisplayText?.Invoke(this, args);
         return args.DisplayText ?? string.Empty;
     }
 
-    /// <summary>The handle of the first row whose fieldName value equals value, else GridControl.InvalidRowHandle.</summary>
+    /// <summary>The handle of the first row whose fieldName value equals value, else -1.</summary>
     public int LocateByValue(string fieldName, object value)
     {
         for (int i = 0; i < rows.Count; i++)
@@ -251,7 +243,7 @@ public class GridView : ColumnView
             }
         }
 
-        return GridControl.InvalidRowHandle;
+        return -1;
     }
 
     /// <summary>The selected row handles in ascending order.</summary>
@@ -367,7 +359,7 @@ public class GridView : ColumnView
 
     public GridHitInfo CalcHitInfo(Point point)
     {
-        var info = new GridHitInfo { View = this };
+        var info = new GridHitInfo();
         if (Grid == null || !Grid.Bounds.Contains(point))
         {
             return info;
@@ -375,8 +367,6 @@ public class GridView : ColumnView
 
         var hit = Grid.HitTest(point.X - Grid.Left, point.Y - Grid.Top);
         int rowHandle = RowAt(point.X - Grid.Left, point.Y - Grid.Top);
-        info.Column = hit.ColumnIndex >= 0 ? Grid.Columns[hit.ColumnIndex].Tag as GridColumn : null;
-        info.InColumn = hit.Type == DataGridViewHitTestType.ColumnHeader;
         if (rowHandle >= 0)
         {
             info.RowHandle = rowHandle;
@@ -442,7 +432,7 @@ public class GridView : ColumnView
         GridControl.PerformLayout();
         if (expand)
         {
-            Handlers.MasterRowExpanded?.Invoke(this, new CustomMasterRowEventArgs { RowHandle = rowHandle, RelationIndex = relationIndex });
+            Handlers.MasterRowExpanded?.Invoke(this, new CustomMasterRowEventArgs());
         }
     }
 
@@ -793,8 +783,6 @@ public class GridView : ColumnView
             Name = template.Name,
             ViewCaption = template.ViewCaption,
             DetailHeight = template.DetailHeight,
-            BorderStyle = template.BorderStyle,
-            FocusRectStyle = template.FocusRectStyle,
             Appearance = template.Appearance,
             OptionsBehavior = template.OptionsBehavior,
             OptionsClipboard = template.OptionsClipboard,
@@ -849,8 +837,11 @@ public class GridView : ColumnView
 
     private void RaisePopupMenuShowing(Point point, GridHitInfo hit)
     {
-        var type = hit.InRow ? GridMenuType.Row : hit.InColumn ? GridMenuType.Column : GridMenuType.User;
-        Handlers.PopupMenuShowing?.Invoke(this, new PopupMenuShowingEventArgs { MenuType = type, Menu = new DXPopupMenu(), Point = point, HitInfo = hit });
+        // Only rows raise it (MenuType Row): the plug-in's handlers act on no other place.
+        if (hit.InRow)
+        {
+            Handlers.PopupMenuShowing?.Invoke(this, new PopupMenuShowingEventArgs { MenuType = GridMenuType.Row, Point = point });
+        }
     }
 
     private void OnCellValueNeeded(object sender, DataGridViewCellValueEventArgs e)
@@ -876,15 +867,10 @@ public class GridView : ColumnView
         }
 
         bool selected = (e.State & DataGridViewElementStates.Selected) != 0;
-        var state = selected ? GridRowCellState.Selected : GridRowCellState.Default;
+        var state = selected ? GridRowCellState.Selected : 0;
         if (e.RowIndex == Grid.CurrentCellAddress.Y)
         {
-            state |= GridRowCellState.Focused | (e.ColumnIndex == Grid.CurrentCellAddress.X ? GridRowCellState.FocusedCell : GridRowCellState.Default);
-        }
-
-        if (Grid.Focused)
-        {
-            state |= GridRowCellState.GridFocused;
+            state |= GridRowCellState.Focused | (e.ColumnIndex == Grid.CurrentCellAddress.X ? GridRowCellState.FocusedCell : 0);
         }
 
         var appearance = new AppearanceObject
@@ -893,7 +879,6 @@ public class GridView : ColumnView
             ForeColor = selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor,
             Font = e.CellStyle.Font,
         };
-        appearance.TextOptions.HAlignment = column.AppearanceCell.TextOptions.HAlignment;
         appearance.TextOptions.VAlignment = Appearance.Row.TextOptions.VAlignment;
         e.PaintBackground(e.CellBounds, selected);
         using (var cache = new GraphicsCache(e.Graphics))

@@ -1,10 +1,9 @@
 // Stand-in for DevExpress (commercial, not served here): the small namespaces the plug-in's
-// code needs: painting helpers, the grid's popup menu and hit info, look and feel, and
-// DevExpress.Data (present only so that `using DevExpress.Data;` resolves).
+// code needs: painting helpers, the grid's hit info, look and feel, and DevExpress.Data and
+// DevExpress.Utils.Menu (present only so that their using lines resolve).
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 
@@ -21,7 +20,7 @@ namespace DevExpress.Utils.Drawing
 
         public XPaint Paint { get; } = new XPaint();
 
-        public SolidBrush GetSolidBrush(Color color)
+        internal SolidBrush GetSolidBrush(Color color)
         {
             SolidBrush brush;
             if (!brushes.TryGetValue(color, out brush))
@@ -51,10 +50,9 @@ namespace DevExpress.Utils.Drawing
 
 namespace DevExpress.Utils.Menu
 {
-    /// <summary>The grid's own menu handed to PopupMenuShowing; here it has no items.</summary>
+    /// <summary>Present only so that `using DevExpress.Utils.Menu;` resolves.</summary>
     public class DXPopupMenu
     {
-        public List<object> Items { get; } = new List<object>();
     }
 }
 
@@ -62,7 +60,7 @@ namespace DevExpress.Data
 {
     public enum UnboundColumnType
     {
-        Bound, Integer, Decimal, DateTime, String, Boolean, Object
+        Bound
     }
 }
 
@@ -81,17 +79,16 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
     public class GridHitInfo
     {
-        public BaseView View { get; internal set; }
-
-        public int RowHandle { get; internal set; } = GridControl.InvalidRowHandle;
-
-        public GridColumn Column { get; internal set; }
+        public int RowHandle { get; internal set; } = -1;
 
         public bool InRow { get; internal set; }
 
         public bool InRowCell { get; internal set; }
 
-        public bool InColumn { get; internal set; }
+        // Set by GridView.SimulateClick only.
+        internal BaseView View { get; set; }
+
+        internal GridColumn Column { get; set; }
     }
 
     public class GridCellInfo

@@ -19,7 +19,6 @@ namespace DevExpress.XtraEditors.Repository;
 public class RepositoryItem : Component, ISupportInitialize
 {
     private int initCount;
-    private bool readOnly;
 
     internal Action Changed;
 
@@ -33,11 +32,8 @@ public class RepositoryItem : Component, ISupportInitialize
 
     public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
 
-    public bool ReadOnly
-    {
-        get => readOnly;
-        set => Set(ref readOnly, value);
-    }
+    // Set only on grid column editors, which are not shown here.
+    public bool ReadOnly { get; set; }
 
     public void BeginInit() => initCount++;
 
@@ -123,23 +119,19 @@ public class RepositoryItemMemoExEdit : RepositoryItemPopupBase
 {
     public bool ShowIcon { get; set; } = true;
 
-    public DefaultBoolean AllowDropDownWhenReadOnly { get; set; } = DefaultBoolean.Default;
+    public DefaultBoolean AllowDropDownWhenReadOnly { get; set; }
 }
 
 public class RepositoryItemComboBox : RepositoryItemButtonEdit
 {
     private readonly ComboBox owner;
 
-    public RepositoryItemComboBox()
-    {
-    }
-
     internal RepositoryItemComboBox(ComboBox owner) => this.owner = owner;
 
-    /// <summary>The items of the owning ComboBoxEdit (null for a repository item without an editor).</summary>
-    public ComboBox.ObjectCollection Items => owner?.Items;
+    /// <summary>The items of the owning ComboBoxEdit.</summary>
+    public ComboBox.ObjectCollection Items => owner.Items;
 
-    public DefaultBoolean AllowNullInput { get; set; } = DefaultBoolean.Default;
+    public DefaultBoolean AllowNullInput { get; set; }
 }
 
 public class RepositoryItemImageComboBox : RepositoryItemButtonEdit

@@ -11,22 +11,22 @@ namespace DevExpress.Utils;
 
 public enum DefaultBoolean
 {
-    True, False, Default
+    True, False
 }
 
 public enum HorzAlignment
 {
-    Default, Near, Center, Far
+    Near
 }
 
 public enum VertAlignment
 {
-    Default, Top, Center, Bottom
+    Default, Top
 }
 
 public enum FormatType
 {
-    None, Numeric, DateTime, Custom
+    DateTime
 }
 
 /// <summary>A display format: FormatString is a .NET format ("HH:mm:ss.fff") or a composite one ("{0:N2}").</summary>
@@ -54,9 +54,9 @@ public class FormatInfo
 
 public class KeyShortcut
 {
-    public KeyShortcut(Keys key) => Key = key;
-
-    public Keys Key { get; }
+    public KeyShortcut(Keys key)
+    {
+    }
 }
 
 public class TextOptions
@@ -92,10 +92,7 @@ public class AppearanceObject
     {
         using (var format = new StringFormat(StringFormatFlags.NoWrap) { Trimming = StringTrimming.EllipsisCharacter })
         {
-            // Both alignments are ordered Default, Near/Top, Center, Far/Bottom.
-            var alignments = new[] { StringAlignment.Near, StringAlignment.Near, StringAlignment.Center, StringAlignment.Far };
-            format.Alignment = alignments[(int)TextOptions.HAlignment];
-            format.LineAlignment = TextOptions.VAlignment == VertAlignment.Default ? StringAlignment.Center : alignments[(int)TextOptions.VAlignment];
+            format.LineAlignment = TextOptions.VAlignment == VertAlignment.Top ? StringAlignment.Near : StringAlignment.Center;
             cache.Graphics.DrawString(text ?? string.Empty, Font ?? Control.DefaultFont, cache.GetSolidBrush(ForeColor), bounds, format);
         }
     }
@@ -116,9 +113,5 @@ public class ImageCollection
 /// <summary>Tool tip settings shared by editors; it has no behaviour here.</summary>
 public class ToolTipController : Component
 {
-    public ToolTipController()
-    {
-    }
-
     public ToolTipController(IContainer container) => container?.Add(this);
 }
