@@ -31,7 +31,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             Label labelVersion = new Label();
             labelVersion.AutoSize = true;
             labelVersion.Location = new Point(120, 35);
-            labelVersion.Text = version != null ? version.ToString() : Resources.ABOUT_CONTROL_VERSION;
+            labelVersion.Text = version.ToString();
 
             Label labelCopyright = new Label();
             labelCopyright.AutoSize = true;

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
+
 using torneTec.RealTimeTesting.RealTimeTestManager.Core;
 using torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties;
 
@@ -13,6 +14,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
     /// </summary>
     public class ByteCodeGeneratorAdapter
     {
+        #region PUBLIC METHODS
+
         /// <summary>
         /// compiles a python file to a bytecode file beside it
         /// </summary>
@@ -26,7 +29,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             StringBuilder parameter = new StringBuilder();
             parameter.AppendFormat("{0} {1} \"{2}\"", GetParameterDescription(ByteCodeGeneratorParameter.Generate),
                 GetParameterDescription(ByteCodeGeneratorParameter.FileName), pyFile);
-            foreach (string path in userSearchPaths ?? new string[0])
+            foreach (string path in userSearchPaths)
             {
                 parameter.AppendFormat(" {0} \"{1}\"", GetParameterDescription(ByteCodeGeneratorParameter.UserSearchPath), path);
             }
@@ -53,11 +56,21 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             return Path.ChangeExtension(pyFile, Resources.FILE_EXT_BCG);
         }
 
+        #endregion
+        #region PRIVATE METHODS
+
+        /// <summary>
+        /// Gets the description of parameter
+        /// </summary>
+        /// <param name="parameter">parameter</param>
+        /// <returns>description of parameter</returns>
         private static string GetParameterDescription(ByteCodeGeneratorParameter parameter)
         {
             DescriptionAttribute[] attributes = typeof(ByteCodeGeneratorParameter).GetField(parameter.ToString()).GetCustomAttributes(typeof(DescriptionAttribute), false)
                 as DescriptionAttribute[];
             return attributes[0].Description;
         }
+
+        #endregion
     }
 }

@@ -15,9 +15,13 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
     /// </summary>
     public enum ConfigurationCodeCheckerIndex
     {
+        /// <summary>Critical checks only.</summary>
         Critical,
+        /// <summary>Checks relevant for Real-Time Testing.</summary>
         Rtt,
+        /// <summary>All checks.</summary>
         All,
+        /// <summary>A custom .rc file.</summary>
         Custom
     }
 
@@ -26,10 +30,19 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
     /// </summary>
     public class CodeCheckerResult
     {
+        /// <summary>
+        /// Gets or sets how the analysis ended.
+        /// </summary>
         public CodeChecker.Result Result { get; set; }
 
+        /// <summary>
+        /// Gets or sets the tool's output, one message a line.
+        /// </summary>
         public string Output { get; set; }
 
+        /// <summary>
+        /// Gets or sets the error text of a failed analysis.
+        /// </summary>
         public string Errors { get; set; }
     }
 
@@ -46,25 +59,41 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
 
         private Plugin plugin;
 
+        /// <summary>
+        /// How an analysis ended.
+        /// </summary>
         public enum Result
         {
+            /// <summary>The tool ran; its messages are in the output.</summary>
             Success,
+            /// <summary>A syntax error or a failure of the tool.</summary>
             Error,
+            /// <summary>The tool could not be run.</summary>
             Exception,
+            /// <summary>The worker was asked to cancel.</summary>
             Aborted,
+            /// <summary>Never returned by Analyse.</summary>
             Undefined
         }
 
+        /// <summary>
+        /// Initializes a new instance of the <see cref="CodeChecker"/> class.
+        /// </summary>
+        /// <param name="plugin">The Plugin whose tool path and events are used.</param>
         public CodeChecker(Plugin plugin)
         {
             this.plugin = plugin;
         }
 
         /// <summary>
-        /// "builtin:critical", "builtin:rtt", "builtin:all" or the path of a custom .rc file.
+        /// Gets or sets the configuration: "builtin:critical", "builtin:rtt", "builtin:all" or the
+        /// path of a custom .rc file.
         /// </summary>
         public string Configuration { get; set; }
 
+        /// <summary>
+        /// Gets or sets the Python files to check.
+        /// </summary>
         public List<string> Input { get; set; }
 
         /// <summary>
@@ -72,6 +101,10 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         /// gives Error with the tool's text in errors; a cancel request of the worker gives
         /// Aborted.
         /// </summary>
+        /// <param name="output">The tool's output.</param>
+        /// <param name="errors">The error text when the result is not Success.</param>
+        /// <param name="worker">The worker whose cancel request stops the tool, or null.</param>
+        /// <returns>How the analysis ended.</returns>
         public Result Analyse(out string output, out string errors, BackgroundWorker worker)
         {
             output = string.Empty;
@@ -107,9 +140,10 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                 output = stdout.ToString();
                 errors = stderr.ToString();
 
-                // A file that does not parse is reported as message E0001. The control shows a
-                // syntax error as Python words one: the place four lines from the end, then
-                // "SyntaxError: invalid syntax".
+                // A file that does not parse is reported as message E0001. The control knows a
+                // syntax error by its last line "SyntaxError: invalid syntax" and shows the line
+                // four from the end, so the text is laid out as Python reports one: the file and
+                // line, the message, a caret, then that last line.
                 foreach (string[] fields in ParseMessages(output))
                 {
                     if (fields[4] == "E0001")
@@ -138,6 +172,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         /// <summary>
         /// Clears the result view, then passes each message of the tool's output to it.
         /// </summary>
+        /// <param name="output">The output of a successful analysis.</param>
         public void DisplayResult(string output)
         {
             this.plugin.FireNewCodeCheckerMessageEvent(this, new CodeCheckerMessageEventArgs(CodeCheckerMessageIcon.Info, string.Empty, string.Empty, string.Empty, string.Empty, 0, string.Empty, string.Empty, true));
@@ -148,7 +183,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         }
 
         /// <summary>
-        /// The fields of each line of the tool's output that is a message written by the template.
+        /// Splits each line of the tool's output that MessageTemplate wrote into its eight fields;
+        /// other lines are skipped.
         /// </summary>
         private static IEnumerable<string[]> ParseMessages(string output)
         {
@@ -164,9 +200,10 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         }
 
         /// <summary>
-        /// What the tool said when it failed: its error output and the lines of its output that
-        /// are no message headers and no messages but fatal ones, after a line with the exit code.
-        /// The control shows the last three lines, so there are at least three.
+        /// The error text of a failed run: a line with the exit code, then the lines of the tool's
+        /// output and error output, leaving out empty lines, module headers ("*****") and all
+        /// messages but fatal ones. The control shows the last three lines, so empty lines are put
+        /// in front when there are fewer.
         /// </summary>
         private static string GetToolError(string output, string errors, int exitCode)
         {

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel.Composition;
 
-
 namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
 {
     /// <summary>

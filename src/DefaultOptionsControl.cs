@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+
 using torneTec.RealTimeTesting.RealTimeTestManager.Core;
 using torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties;
 
@@ -11,20 +12,32 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
     /// </summary>
     public class DefaultOptionsControl : UserControl
     {
-        private Plugin plugin;
-        private bool loaded;
-        private TextBox textBoxModulePaths = new TextBox();
+        #region PRIVATE ATTRIBUTES
 
+        private Plugin plugin;                                              // reference to actual plugin
+
+        /// <summary>
+        /// Stays false until Load has shown the stored paths, so that SaveSettings doesn't write
+        /// the empty box of a control that was never loaded.
+        /// </summary>
+        private bool loaded;
+
+        #endregion
+        #region CONSTRUCTOR
+
+        /// <summary>
+        /// constructor
+        /// </summary>
+        /// <param name="plugin">actual plugin</param>
         public DefaultOptionsControl(Plugin plugin)
         {
+            this.InitializeComponent();
+
             this.plugin = plugin;
-            GroupBox groupBoxModulePaths = CreateModulePathBox(this.textBoxModulePaths, new System.Drawing.Point(3, 3));
-            this.Controls.Add(groupBoxModulePaths);
-            this.Name = "DefaultOptionsControl";
-            this.Size = new System.Drawing.Size(450, 250);
-            this.Load += new EventHandler(this.DefaultOptionsControl_Load);
-            this.HelpRequested += new HelpEventHandler(this.DefaultOptionsControl_HelpRequested);
         }
+
+        #endregion
+        #region PUBLIC METHODS
 
         /// <summary>
         /// writes the module paths once Load has shown the stored ones
@@ -38,6 +51,9 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             }
         }
 
+        #endregion
+        #region PUBLIC EVENTS
+
         public event EventHandler<ButtonClickEventArgs> ButtonClickEvent;
 
         public void FireButtonClickEvent(object sender, ButtonClickEventArgs args)
@@ -48,9 +64,42 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             }
         }
 
+        #endregion
+        #region EVENT HANDLERS
+
+        /// <summary>
+        /// on load of default option control set via Configuration adapter saved module paths
+        /// </summary>
+        /// <param name="sender">actual object</param>
+        /// <param name="e">args</param>
+        private void DefaultOptionsControl_Load(object sender, EventArgs e)
+        {
+            string[] paths;
+            ConfigurationAdapter.ReadModulePaths(out paths, false);
+            this.textBoxModulePaths.Lines = paths;
+            this.loaded = true;
+        }
+
+        /// <summary>
+        /// Handles the HelpRequested event of the DefaultOptionsControl.
+        /// </summary>
+        /// <param name="sender">event sender</param>
+        /// <param name="hlpevent">event args</param>
+        private void DefaultOptionsControl_HelpRequested(object sender, HelpEventArgs hlpevent)
+        {
+            HelpAdapter.ShowHelp(55817);
+            hlpevent.Handled = true;
+        }
+
+        #endregion
+
+        #region INTERNAL METHODS
+
         /// <summary>
         /// the module paths of a text box, one path a line
         /// </summary>
+        /// <param name="lines">lines of the text box</param>
+        /// <returns>the module paths</returns>
         internal static BindingList<AdditionalModulePath> ToModulePaths(string[] lines)
         {
             BindingList<AdditionalModulePath> modulePaths = new BindingList<AdditionalModulePath>();
@@ -62,35 +111,68 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         }
 
         /// <summary>
-        /// a group box around the text box that holds the module paths, one path a line
+        /// disposes the control resources
         /// </summary>
-        internal static GroupBox CreateModulePathBox(TextBox textBoxModulePaths, System.Drawing.Point location)
+        /// <param name="disposing">true for disposing unmanaged and managed resources; false for disposing unmanaged resources only</param>
+        protected override void Dispose(bool disposing)
         {
-            textBoxModulePaths.Multiline = true;
-            textBoxModulePaths.Dock = DockStyle.Fill;
-            textBoxModulePaths.Name = "textBoxModulePaths";
-            textBoxModulePaths.ScrollBars = ScrollBars.Both;
-            textBoxModulePaths.WordWrap = false;
-            GroupBox groupBoxModulePaths = new GroupBox();
-            groupBoxModulePaths.Controls.Add(textBoxModulePaths);
-            groupBoxModulePaths.Location = location;
-            groupBoxModulePaths.Size = new System.Drawing.Size(444, 240 - location.Y);
-            groupBoxModulePaths.Text = "Module paths (one a line)";
-            return groupBoxModulePaths;
+            if (disposing && (this.components != null))
+            {
+                this.components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+        #endregion
+
+        #region Component Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.groupBoxModulePaths = new System.Windows.Forms.GroupBox();
+            this.textBoxModulePaths = new System.Windows.Forms.TextBox();
+            this.groupBoxModulePaths.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // groupBoxModulePaths
+            // 
+            this.groupBoxModulePaths.Controls.Add(this.textBoxModulePaths);
+            this.groupBoxModulePaths.Location = new System.Drawing.Point(3, 3);
+            this.groupBoxModulePaths.Name = "groupBoxModulePaths";
+            this.groupBoxModulePaths.Size = new System.Drawing.Size(444, 237);
+            this.groupBoxModulePaths.TabIndex = 0;
+            this.groupBoxModulePaths.TabStop = false;
+            this.groupBoxModulePaths.Text = "Module paths (one a line)";
+            // 
+            // textBoxModulePaths
+            // 
+            this.textBoxModulePaths.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.textBoxModulePaths.Multiline = true;
+            this.textBoxModulePaths.Name = "textBoxModulePaths";
+            this.textBoxModulePaths.ScrollBars = System.Windows.Forms.ScrollBars.Both;
+            this.textBoxModulePaths.TabIndex = 0;
+            this.textBoxModulePaths.WordWrap = false;
+            // 
+            // DefaultOptionsControl
+            // 
+            this.Controls.Add(this.groupBoxModulePaths);
+            this.Name = "DefaultOptionsControl";
+            this.Size = new System.Drawing.Size(450, 250);
+            this.Load += new System.EventHandler(this.DefaultOptionsControl_Load);
+            this.HelpRequested += new System.Windows.Forms.HelpEventHandler(this.DefaultOptionsControl_HelpRequested);
+            this.groupBoxModulePaths.ResumeLayout(false);
+            this.groupBoxModulePaths.PerformLayout();
+            this.ResumeLayout(false);
+
         }
 
-        private void DefaultOptionsControl_Load(object sender, EventArgs e)
-        {
-            string[] paths;
-            ConfigurationAdapter.ReadModulePaths(out paths, false);
-            this.textBoxModulePaths.Lines = paths;
-            this.loaded = true;
-        }
+        #endregion
 
-        private void DefaultOptionsControl_HelpRequested(object sender, HelpEventArgs hlpevent)
-        {
-            HelpAdapter.ShowHelp(55817);
-            hlpevent.Handled = true;
-        }
+        private System.ComponentModel.IContainer components;
+        private System.Windows.Forms.GroupBox groupBoxModulePaths;
+        private System.Windows.Forms.TextBox textBoxModulePaths;
     }
 }

@@ -1078,13 +1078,14 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
 
         private void sequenceMenuOpen()
         {
+            string pythonFilePath = string.Empty;
             try
             {
                 foreach (Sequence sequence in GetSelectedSequences())
                 {
                     if (null != sequence)
                     {
-                        string pythonFilePath = sequence.FullPath;
+                        pythonFilePath = sequence.FullPath;
                         pythonFilePath = pythonFilePath.Substring(0, pythonFilePath.Length - 3) + "py";
 
                         if (File.Exists(pythonFilePath))
@@ -1119,7 +1120,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                                 DateTime.Now,
                                 string.Empty,
                                 string.Empty,
-                                Properties.Resources.ERR_OPEN_SEQ));
+                                string.Format(Properties.Resources.ERR_OPEN_SEQ, pythonFilePath)));
                 serverCollection.FireNewLogMessageEvent(this, new LogMessageEventArgs(
                                 LogLevel.ERROR,
                                 Properties.Resources.INFO_SEQ_CTRL,

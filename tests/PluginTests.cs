@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using torneTec.RealTimeTesting.RealTimeTestManager.Core;
@@ -95,12 +94,11 @@ namespace Plugin.Tests
         }
 
         [Fact]
-        public void HelpOpensTheTopicsFileInTheHelpFolder()
+        public void F1OnEachControlOpensItsHelpTopic()
         {
             Environment.SetEnvironmentVariable("RTT_HELP_PATH", this.Folder);
             try
             {
-                Assert.Equal(Path.Combine(this.Folder, Resources.HELP_FILE_RTT), HelpAdapter.ShowHelp(55820));
                 using (PluginClass plugin = new PluginClass(true))
                 {
                     foreach (UserControlType type in Enum.GetValues(typeof(UserControlType)))

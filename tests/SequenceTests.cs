@@ -267,7 +267,7 @@ namespace Plugin.Tests
                 create.Cancel();
                 Type(create, file);
                 Assert.True(create.ValidateInfos());
-                Assert.False(create.CreateSequence(BoardName, BoardType.MicroAutoBoxII, null, out error));
+                Assert.False(create.CreateSequence(BoardName, BoardType.MicroAutoBoxII, new string[0], out error));
                 Assert.Equal(file == text ? string.Format(Resources.ERR_UNKNOWN_FILE_EXT, text) : Resources.ERR_GENERATE_BCG, error);
                 Assert.Equal(error, this.log.Single().Message);
                 Assert.Equal(LogLevel.ERROR, this.log.Single().LogLevel);
@@ -276,7 +276,7 @@ namespace Plugin.Tests
             create.Cancel();
             Type(create, this.File("imports.py", "import absent\n"));
             Ui.Get<CheckEdit>(create, "ignoreMissingModulesCheckBox").Checked = true;
-            Assert.True(create.CreateSequence(BoardName, BoardType.MicroAutoBoxII, null, out error));
+            Assert.True(create.CreateSequence(BoardName, BoardType.MicroAutoBoxII, new string[0], out error));
 
             this.log.Clear();
             Assert.False(create.CreateSequence("unknown", BoardType.MicroAutoBoxII, null, out error));
@@ -435,6 +435,9 @@ namespace Plugin.Tests
 
             sequences = Sequences(view, 2);
             sequences.SimulateClick(1, MouseButtons.Left);
+            // Mono opens no file by its quoted path: the failure is logged with the file's path.
+            press(Resources.MENU_ITEM_OPEN);
+            Assert.Equal(string.Format(Resources.ERR_OPEN_SEQ, a), this.log[this.log.Count - 2].Message);
             System.IO.File.Delete(a);
             press(Resources.MENU_ITEM_OPEN);
             Assert.Equal(string.Format(Resources.ERR_FILE_EXISTS, a), this.log.Last().Message);
