@@ -2,6 +2,7 @@
 // plug-in, connects the boards named on the command line and shows the plug-in's controls.
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using torneTec.RealTimeTesting.RealTimeTestManager.Core;
 using torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Contracts;
@@ -34,7 +35,7 @@ namespace Host
 
             SequenceControl sequences = (SequenceControl)plugin.GetUserControl(UserControlType.SEQUENCE);
             LogViewControl log = (LogViewControl)plugin.GetUserControl(UserControlType.LOGVIEW);
-            CodeCheckerControl codeChecker = (CodeCheckerControl)plugin.GetUserControl(UserControlType.CODE_CHECKER);
+            CodeCheckerControl codeChecker = (CodeCheckerControl)Whole(plugin.GetUserControl(UserControlType.CODE_CHECKER));
             Control results = plugin.GetUserControl(UserControlType.CODE_CHECKER_RESULT);
             plugin.NewLogMessageEvent += (sender, e) => log.BeginInvoke((Action)(() => log.CreateLogMessage(e.LogLevel, e.Module, e.Time, e.Board, e.Sequence, e.Message)));
             sequences.StaticCodeAnalysisCommandInvokedEvent += (sender, e) => codeChecker.FileToCheck = e.FileToCheck;
@@ -61,10 +62,28 @@ namespace Host
             this.Shown += (sender, e) =>
             {
                 main.SplitterDistance = 420;
-                top.SplitterDistance = 600;
+                top.SplitterDistance = 560;
                 checker.SplitterDistance = 110;
                 Array.ForEach(boardNames, name => plugin.Connect(name, BoardType.MicroAutoBoxII));
             };
+        }
+
+        /// <summary>
+        /// Mono scales the children by its own font, but the fixed MaximumSize keeps the control at
+        /// its designed size and cuts them: the control grows to hold them, and their bounds are set
+        /// again so that the anchored ones stay where they are.
+        /// </summary>
+        private static Control Whole(Control control)
+        {
+            Control[] children = control.Controls.Cast<Control>().ToArray();
+            Rectangle[] bounds = children.Select(child => child.Bounds).ToArray();
+            control.MaximumSize = Size.Empty;
+            control.Size = new Size(bounds.Max(b => b.Right), bounds.Max(b => b.Bottom));
+            for (int i = 0; i < children.Length; i++)
+            {
+                children[i].Bounds = bounds[i];
+            }
+            return control;
         }
 
         /// <summary>
@@ -93,7 +112,7 @@ namespace Host
 
         private void CreateSequence(SequenceControl sequences)
         {
-            CreateSequenceControl create = (CreateSequenceControl)this.plugin.GetUserControl(UserControlType.CREATE_SEQUENCE);
+            CreateSequenceControl create = (CreateSequenceControl)Whole(this.plugin.GetUserControl(UserControlType.CREATE_SEQUENCE));
             ComboBox board = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Width = 300 };
             board.Items.AddRange(sequences.BoardNames.ToArray());
             if (board.Items.Count > 0)

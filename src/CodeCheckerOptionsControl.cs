@@ -206,10 +206,15 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             // 
             // textBoxModulePaths
             // 
-            this.textBoxModulePaths.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.textBoxModulePaths.AcceptsReturn = true;
+            this.textBoxModulePaths.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.textBoxModulePaths.Location = new System.Drawing.Point(6, 19);
             this.textBoxModulePaths.Multiline = true;
             this.textBoxModulePaths.Name = "textBoxModulePaths";
             this.textBoxModulePaths.ScrollBars = System.Windows.Forms.ScrollBars.Both;
+            this.textBoxModulePaths.Size = new System.Drawing.Size(432, 135);
             this.textBoxModulePaths.TabIndex = 0;
             this.textBoxModulePaths.WordWrap = false;
             // 
