@@ -71,7 +71,7 @@ namespace Plugin.Tests
         private string Copy(Keys keys)
         {
             this.grid.SelectAll();
-            this.grid.SimulateKeyUp(keys);
+            Ui.Press(keys);
             return Clipboard.GetText();
         }
 
@@ -94,6 +94,8 @@ namespace Plugin.Tests
             string file = this.File("faults.py", Faults);
             this.checker.SelectedIndex = (int)ConfigurationCodeCheckerIndex.Rtt;
             this.Analyze(file);
+            Ui.ShowDialog();
+            Ui.Click(this.grid, 0);
             Assert.Equal("E0602\tfaults\t8\tcheck\tUndefined variable 'undefined_name'\r\nW0611\tfaults\t2\t\tUnused import os", this.Copy(Keys.Control | Keys.C));
             Assert.Equal("Undefined variable 'undefined_name'\r\nUnused import os", this.Copy(Keys.Control | Keys.Shift | Keys.C));
 
@@ -113,8 +115,8 @@ namespace Plugin.Tests
             StringWriter console = new StringWriter();
             TextWriter standardOutput = Console.Out;
             Console.SetOut(console);
-            this.grid.FocusedRowHandle = 1;
-            this.grid.SimulateKeyUp(Keys.F1);
+            Ui.Click(this.grid, 1);
+            Ui.Press(Keys.F1);
             Console.SetOut(standardOutput);
             Assert.Contains("Converted id W0611 to unique context-id 870611", console.ToString());
 

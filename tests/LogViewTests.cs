@@ -26,10 +26,12 @@ namespace Plugin.Tests
                 Ui.WaitFor(() => grid.RowCount == 2);
                 Assert.Equal(2, grid.RowCount);
 
+                Ui.ShowDialog();
+                Ui.Click(grid, 0);
                 grid.SelectAll();
-                grid.SimulateKeyUp(Keys.Control | Keys.C);
+                Ui.Press(Keys.Control | Keys.C);
                 Assert.Equal("WARNING\\tModule\\tBoard\\tSequence\\t03:04:05.678\\tfirst\\r\\nERROR\\tModule\\tBoard\\tSequence\\t03:04:05.678\\tsecond".Replace("\\t", "\t").Replace("\\r\\n", "\r\n"), Clipboard.GetText());
-                grid.SimulateKeyUp(Keys.Control | Keys.Shift | Keys.C);
+                Ui.Press(Keys.Control | Keys.Shift | Keys.C);
                 Assert.Equal("first\r\nsecond", Clipboard.GetText());
 
                 ToolStripMenuItem fixScrolling = Ui.Get<ToolStripMenuItem>(logView, "menuItemFixScrolling");

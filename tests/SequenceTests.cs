@@ -416,8 +416,9 @@ namespace Plugin.Tests
             DropOnBoard(view, a, this.File("b.py", "b = 1\n"));
             GridView sequences = Sequences(view, 2);
             ContextMenuStrip menu = Ui.Get<ContextMenuStrip>(view, "sequenceMenu");
-            Action<string> press = item => sequences.SimulateKeyUp(((ToolStripMenuItem)menu.Items[item]).ShortcutKeys);
-            sequences.SimulateClick(0, MouseButtons.Left);
+            Action<string> press = item => Ui.Press(((ToolStripMenuItem)menu.Items[item]).ShortcutKeys);
+            Ui.ShowDialog();
+            Ui.Click(sequences, 0);
 
             press(Resources.MENU_ITEM_RUN);
             Assert.Equal("a:RUNNING b:INIT", States(view));
@@ -433,8 +434,7 @@ namespace Plugin.Tests
             Ui.WaitFor(() => States(view) == "b:INIT a:INIT");
             Assert.Equal("b:INIT a:INIT", States(view));
 
-            sequences = Sequences(view, 2);
-            sequences.SimulateClick(1, MouseButtons.Left);
+            Ui.Click(Sequences(view, 2), 1);
             // Mono opens no file by its quoted path: the failure is logged with the file's path.
             press(Resources.MENU_ITEM_OPEN);
             Assert.Equal(string.Format(Resources.ERR_OPEN_SEQ, a), this.log[this.log.Count - 2].Message);
@@ -459,7 +459,8 @@ namespace Plugin.Tests
             ContextMenuStrip menu = RightClick(view, sequences, 0);
             Assert.Null(menu.Items[Resources.MENU_ITEM_CODE_ANALYSIS]);
             menu.Close();
-            sequences.SimulateKeyUp(Keys.Control | Keys.A);
+            Ui.Click(sequences, 0);
+            Ui.Press(Keys.Control | Keys.A);
             Assert.False(raised);
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Grid;
 
 namespace Plugin.Tests
 {
@@ -77,6 +78,48 @@ namespace Plugin.Tests
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(10);
             }
+        }
+
+        /// <summary>
+        /// Shows a dialog and closes it, as the host shows its pages: then no control has the keyboard focus.
+        /// </summary>
+        public static void ShowDialog()
+        {
+            using (Form dialog = new Form())
+            {
+                dialog.Shown += (sender, e) => dialog.BeginInvoke((Action)dialog.Close);
+                dialog.ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// Clicks the row of the view with the left button: the mouse messages go to the view's grid.
+        /// </summary>
+        public static void Click(GridView view, int row)
+        {
+            DataGridView grid = view.GridControl.Controls.OfType<DataGridView>().Single(g => g.Tag == view);
+            System.Drawing.Point point = view.GetRowPoint(row);
+            IntPtr at = (IntPtr)(((point.Y - grid.Top) << 16) | (point.X - grid.Left));
+            Call(grid, "WndProc", Message.Create(grid.Handle, 0x201, (IntPtr)1, at));
+            Call(grid, "WndProc", Message.Create(grid.Handle, 0x202, IntPtr.Zero, at));
+        }
+
+        /// <summary>
+        /// Releases the keys in the control that has the keyboard focus, where a user's key arrives.
+        /// </summary>
+        public static void Press(Keys keys)
+        {
+            Control focused = Application.OpenForms.Cast<Control>().Select(Focused).FirstOrDefault(c => c != null);
+            if (focused == null)
+            {
+                throw new InvalidOperationException("No control has the keyboard focus.");
+            }
+            Call(focused, "OnKeyUp", new KeyEventArgs(keys));
+        }
+
+        private static Control Focused(Control control)
+        {
+            return control.Focused ? control : control.Controls.Cast<Control>().Select(Focused).FirstOrDefault(c => c != null);
         }
 
         public static void PressF1(Control control)

@@ -487,9 +487,6 @@ public class GridView : ColumnView
         Handlers.DoubleClick?.Invoke(this, EventArgs.Empty);
     }
 
-    /// <summary>Stand-in only: raises KeyUp as a key released in this view would (e.g. Keys.Control | Keys.C).</summary>
-    public void SimulateKeyUp(Keys keyData) => Handlers.KeyUp?.Invoke(this, new KeyEventArgs(keyData));
-
     internal void BestFitColumn(GridColumn column)
     {
         if (Grid != null)
@@ -909,6 +906,8 @@ public class GridView : ColumnView
 
     private void OnGridMouseDown(object sender, MouseEventArgs e)
     {
+        // A click focuses the grid; Mono's DataGridView takes the focus only while its window holds it.
+        Grid.Focus();
         GridControl?.SetFocusedView(this);
         if (e.Button == MouseButtons.Right)
         {
