@@ -470,7 +470,7 @@ public class GridView : ColumnView
 
         if (button == MouseButtons.Right && IsValid(rowHandle))
         {
-            var hit = new GridHitInfo { View = this, RowHandle = rowHandle, InRow = true, InRowCell = true, Column = VisibleColumns.FirstOrDefault() };
+            var hit = new GridHitInfo { RowHandle = rowHandle, InRow = true, InRowCell = true };
             RaisePopupMenuShowing(GetRowPoint(rowHandle), hit);
         }
     }

@@ -4,7 +4,6 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 
 namespace DevExpress.Utils.Drawing
@@ -84,11 +83,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public bool InRow { get; internal set; }
 
         public bool InRowCell { get; internal set; }
-
-        // Set by GridView.SimulateClick only.
-        internal BaseView View { get; set; }
-
-        internal GridColumn Column { get; set; }
     }
 
     public class GridCellInfo
