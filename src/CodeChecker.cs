@@ -202,8 +202,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         /// <summary>
         /// The error text of a failed run: a line with the exit code, then the lines of the tool's
         /// output and error output, leaving out empty lines, module headers ("*****") and all
-        /// messages but fatal ones. The control shows the last three lines, so empty lines are put
-        /// in front when there are fewer.
+        /// messages but fatal ones.
         /// </summary>
         private static string GetToolError(string output, string errors, int exitCode)
         {
@@ -214,10 +213,6 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                 {
                     lines.Add(line);
                 }
-            }
-            while (lines.Count < 3)
-            {
-                lines.Insert(0, string.Empty);
             }
             return string.Join("\n", lines);
         }

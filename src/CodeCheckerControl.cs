@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties;
 
@@ -222,14 +223,14 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
 
             // A message counts as a syntax error only when it has more than three lines and the
             // last line matches this text exactly. In that case, the fourth line from the end is
-            // shown.
+            // shown. Otherwise the last three lines are shown, or all of them when there are fewer.
             if ((3 < sArray.Length) && (0 == sArray[sArray.Length - 1].CompareTo("SyntaxError: invalid syntax")))
             {
                 message = string.Format(Properties.Resources.ERR_SYNTAX_ERROR_OCCURRED, this.FileToCheck) + "\n" + sArray[sArray.Length - 4].Trim();
             }
             else
             {
-                message = string.Format(Properties.Resources.ERR_ERROR_OCCURRED, this.FileToCheck) + "\n" + sArray[sArray.Length - 3].Trim() + "\n" + sArray[sArray.Length - 2].Trim() + "\n" + sArray[sArray.Length - 1].Trim();
+                message = string.Format(Properties.Resources.ERR_ERROR_OCCURRED, this.FileToCheck) + "\n" + string.Join("\n", sArray.Skip(Math.Max(0, sArray.Length - 3)).Select(line => line.Trim()));
             }
 
             MessageBox.Show(message, Resources.ERROR, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -390,12 +391,12 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                         this.codeChecker.Configuration = "builtin:all";
                         break;
 
-                    // Custom and any other index land here. The combo is set first, so its change
-                    // handler runs before the assignment below, and "builtin:critical" is the
-                    // value left at the end.
+                    // Custom and any other index land here. "builtin:critical" is assigned first,
+                    // so the change handler replaces it with the custom file chosen in its dialog,
+                    // and it stays when that dialog is dismissed.
                     default:
-                        this.comboBoxConfiguration.SelectedIndex = value;
                         this.codeChecker.Configuration = "builtin:critical";
+                        this.comboBoxConfiguration.SelectedIndex = value;
                         break;
                 }
             }

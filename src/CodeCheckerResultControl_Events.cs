@@ -176,6 +176,14 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         /// </summary>
         public void CreateCodeCheckerMessage(CodeCheckerMessageIcon messageIcon, string id, string fullPath, string module, string scope, int line, string message, string description, bool clear)
         {
+            // The bound list is changed on the grid's thread only, so a message from another
+            // thread is handed on to it, in order.
+            if ( gridControl.InvokeRequired )
+            {
+                gridControl.BeginInvoke( new Action<CodeCheckerMessageEventArgs>( CreateCodeCheckerMessage ), new CodeCheckerMessageEventArgs( messageIcon, id, fullPath, module, scope, line, message, description, clear ) );
+                return;
+            }
+
             // A message with clear set is never added as a row; it only empties the list.
             if ( clear )
             {
@@ -358,9 +366,17 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                         {
                             // The path is put in quotes so that a path with spaces is passed as
                             // one argument; the handler waits until the started process is idle.
+                            // A program that is already running opens the file and gives no
+                            // process back, and one without a window has no input idle state.
                             try
                             {
-                                System.Diagnostics.Process.Start( "\"" + ccMessage.FullPath + "\"" ).WaitForInputIdle();
+                                using ( System.Diagnostics.Process process = System.Diagnostics.Process.Start( "\"" + ccMessage.FullPath + "\"" ) )
+                                {
+                                    process?.WaitForInputIdle();
+                                }
+                            }
+                            catch ( InvalidOperationException )
+                            {
                             }
                             catch ( Exception ex )
                             {

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
@@ -170,9 +171,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             {
                 if (System.IO.File.Exists(file))
                 {
-                    // The extension comparison is case-sensitive, so "script.PY" matches neither
-                    // known extension and fails as an unknown file type.
-                    if (Properties.Resources.FILE_EXT_PY == Path.GetExtension(file))
+                    // The extension is compared ignoring case, as the file dialog's filter does.
+                    if (string.Equals(Properties.Resources.FILE_EXT_PY, Path.GetExtension(file), StringComparison.OrdinalIgnoreCase))
                     {
                         try
                         {
@@ -190,7 +190,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                             return false;
                         }
                     }
-                    else if (Properties.Resources.FILE_EXT_BCG == Path.GetExtension(file))
+                    else if (string.Equals(Properties.Resources.FILE_EXT_BCG, Path.GetExtension(file), StringComparison.OrdinalIgnoreCase))
                     {
                         files.Add(file);
                     }
@@ -238,8 +238,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             {
                 return false;
             }
-            // Accepts 0 to 256, while the spin box itself reverts any value below 1.
-            if (Priority < 0 || Priority > 256)
+            // Accepts 1 to 256, as the spin box does.
+            if (Priority < 1 || Priority > 256)
             {
                 return false;
             }
@@ -357,24 +357,24 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             }
         }
         /// <summary>
-        /// Dropped files are added only if they are not already checked, have a .py or .bcg
-        /// extension and exist. Anything else is ignored silently.
+        /// Dropped files that are not already checked, have a .py or .bcg extension and exist are
+        /// checked, and added when they are not in the list yet. Anything else is ignored silently.
         /// </summary>
         private void sequencesEditBox_DragDrop(object sender, DragEventArgs e)
         {
             var data = e.Data.GetData("FileDrop");
-            // Assumes the drop carries a file list. For other data the "as" cast yields null and
-            // the loop throws.
+            // The drop carries a file list: DragOver allows no other data.
             foreach (var datum in (data as string[]))
             {
                 if (!Files.Contains(datum))
                 {
-                    var fileext = Path.GetExtension(datum);
+                    var fileext = Path.GetExtension(datum).ToLowerInvariant();
                     if (Properties.Resources.FILE_EXT_PY == fileext  || Properties.Resources.FILE_EXT_BCG == fileext)
                     {
                         if (File.Exists(datum))
                         {
-                            var index = sequencesEditBox.Properties.Items.Add(datum);
+                            var item = sequencesEditBox.Properties.Items.Cast<CheckedListBoxItem>().FirstOrDefault(box => datum.Equals(box.Value.ToString()));
+                            var index = item != null ? sequencesEditBox.Properties.Items.IndexOf(item) : sequencesEditBox.Properties.Items.Add(datum);
                             sequencesEditBox.Properties.Items[index].CheckState = CheckState.Checked;
                         }
                     }
@@ -383,8 +383,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         }
         private void sequencesEditBox_DragOver(object sender, DragEventArgs e)
         {
-            // Move is always allowed, whatever is being dragged.
-            e.Effect = DragDropEffects.Move;
+            // Only files can be dropped.
+            e.Effect = e.Data.GetDataPresent(DataFormats.FileDrop) ? DragDropEffects.Move : DragDropEffects.None;
         }
         /// <summary>
         /// Typed paths are committed before the popup opens, so they show as checked items in the

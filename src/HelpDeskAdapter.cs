@@ -8,6 +8,12 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
   /// </summary>
   public class HelpDeskAdapter
   {
+    /// <summary>
+    /// The owner of the help windows when the caller gives no parent. A help window closes with
+    /// its owner, so this form is kept for all calls.
+    /// </summary>
+    private static readonly Form owner = new Form();
+
     #region Methods
 
     /// <summary>
@@ -26,11 +32,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
       else
       {
         // The Help API needs a parent control, so a plain Form stands in when the caller gives
-        // none. It is never shown, and it only serves as the owner for this one call.
-        Form form = new Form();
-        Help.ShowHelp(form, url);
-
-        form.Dispose();
+        // none. It is never shown, and it stays the owner of the help window.
+        Help.ShowHelp(owner, url);
       }
     }
 
@@ -50,12 +53,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         Help.ShowHelp(parent, url, navigator);
       else
       {
-        // This is a temporary owner, as in the url-only overload. It is created per call and is
-        // not reused between calls.
-        Form form = new Form();
-        Help.ShowHelp(form, url, navigator);
-
-        form.Dispose();
+        // This is the owner of the url-only overload, shared by all calls.
+        Help.ShowHelp(owner, url, navigator);
       }
     }
 
@@ -75,10 +74,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         Help.ShowHelp(parent, url, keyword);
       else
       {
-        Form form = new Form();
-        Help.ShowHelp(form, url, keyword);
-
-        form.Dispose();
+        Help.ShowHelp(owner, url, keyword);
       }
     }
 
@@ -99,10 +95,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         Help.ShowHelp(parent, url, command, parameter);
       else
       {
-        Form form = new Form();
-        Help.ShowHelp(form, url, command, parameter);
-
-        form.Dispose();
+        Help.ShowHelp(owner, url, command, parameter);
       }
     }
 
@@ -115,16 +108,12 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
     /// opened, as well as parenting floating windows in applications.</param>
     public static void ShowHelpIndex(string url, Control parent = null)
     {
-      // This follows the same ownership rule: the caller's parent is left alone, and only a form
-      // created here is disposed.
+      // This follows the same ownership rule: the caller's parent is used, else the shared form.
       if (parent != null)
         Help.ShowHelpIndex(parent, url);
       else
       {
-        Form form = new Form();
-        Help.ShowHelpIndex(form, url);
-
-        form.Dispose();
+        Help.ShowHelpIndex(owner, url);
       }
     }
 
@@ -143,12 +132,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         Help.ShowPopup(parent, caption, location);
       else
       {
-        // The pop-up is owned by a throwaway form when no parent is given. That form is disposed
-        // right after ShowPopup returns.
-        Form form = new Form();
-        Help.ShowPopup(form, caption, location);
-
-        form.Dispose();
+        // The pop-up is owned by the shared form when no parent is given.
+        Help.ShowPopup(owner, caption, location);
       }
     }
 

@@ -82,7 +82,9 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             gridView.Appearance.Row.TextOptions.VAlignment = VertAlignment.Top;
             gridControl.DataSource = logMessages;
 
-            updateTimer = new Timer();
+            // In the components container, the timer is stopped and released with the control.
+            components = new System.ComponentModel.Container();
+            updateTimer = new Timer(components);
             updateTimer.Interval = 500;
             updateTimer.Tick += new EventHandler(updateTimer_Tick);
             updateTimer.Start();
@@ -185,9 +187,9 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                     // they meet the neighbouring cells.
                     Rectangle bounds = e.Bounds; bounds.Inflate(1, 1);
                     GridRowCellState state = ((DevExpress.XtraGrid.Views.Grid.ViewInfo.GridCellInfo)e.Cell).State;
-                    if ((state & GridRowCellState.Focused) == GridRowCellState.Focused)
-                        e.Graphics.FillRectangle(e.Appearance.GetBackBrush(e.Cache), bounds);
                     if ((state & GridRowCellState.Selected) == GridRowCellState.Selected)
+                        e.Graphics.FillRectangle(e.Appearance.GetBackBrush(e.Cache), bounds);
+                    if ((state & GridRowCellState.Focused) == GridRowCellState.Focused)
                         e.Cache.Paint.DrawFocusRectangle(e.Graphics, bounds, e.Appearance.ForeColor, e.Appearance.BackColor);
 
                     if (e.DisplayText == Properties.Resources.INFO)

@@ -60,6 +60,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                 this.progressForm.Start();
                 this.progressForm.StartPosition = FormStartPosition.CenterParent;
                 this.progressForm.ShowDialog();
+                this.progressForm.Dispose();
             }
         }
 
@@ -69,8 +70,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         }
 
         /// <summary>
-        /// Closing the dialog here ends the ShowDialog call in Start. The completed callback is
-        /// called even when the task threw; the error is not checked.
+        /// Closing the dialog here ends the ShowDialog call in Start. When the task threw, its
+        /// error is shown in a message box instead of calling the completed callback.
         /// </summary>
         private void WorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
@@ -78,6 +79,12 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             {
                 this.progressForm.Stop();
                 this.progressForm.Close();
+            }
+
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message, Properties.Resources.RTTM_LONG_NAME, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
 
             this.completed();

@@ -60,6 +60,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             {
                 ret = true;
             }
+            p.Dispose();
 
             return ret;
         }

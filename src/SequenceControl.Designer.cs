@@ -660,7 +660,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                             {
                                 board.SequenceCollection.RunAll();
                             }
-                            catch (Exception) { }
+                            catch (Exception ex) { LogSequenceError(board.DisplayName, string.Empty, ex); }
                         }
                     }
                 }
@@ -680,10 +680,24 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                         {
                             sequence.Run();
                         }
-                        catch (Exception) { }
+                        catch (Exception ex) { LogSequenceError(sequence.Parent.Parent.DisplayName, sequence.Name, ex); }
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Logs a move of the sequences that failed, so that the user learns of it.
+        /// </summary>
+        private void LogSequenceError(string board, string sequence, Exception ex)
+        {
+            serverCollection.FireNewLogMessageEvent(this, new LogMessageEventArgs(
+                LogLevel.ERROR,
+                Properties.Resources.INFO_SEQ_CTRL,
+                DateTime.Now,
+                board,
+                sequence,
+                ex.Message));
         }
 
         private void sequenceMenuPause_Click(object sender, System.EventArgs e)
@@ -711,7 +725,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                             {
                                 board.SequenceCollection.PauseAll();
                             }
-                            catch (Exception) { }
+                            catch (Exception ex) { LogSequenceError(board.DisplayName, string.Empty, ex); }
                         }
                     }
                 }
@@ -730,7 +744,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                         {
                             sequence.Pause();
                         }
-                        catch (Exception) { }
+                        catch (Exception ex) { LogSequenceError(sequence.Parent.Parent.DisplayName, sequence.Name, ex); }
                     }
                 }
             }
@@ -761,7 +775,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                             {
                                 board.SequenceCollection.ContinueAll();
                             }
-                            catch (Exception) { }
+                            catch (Exception ex) { LogSequenceError(board.DisplayName, string.Empty, ex); }
                         }
                     }
                 }
@@ -780,7 +794,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                         {
                             sequence.Continue();
                         }
-                        catch (Exception) { }
+                        catch (Exception ex) { LogSequenceError(sequence.Parent.Parent.DisplayName, sequence.Name, ex); }
                     }
                 }
             }
@@ -811,7 +825,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                             {
                                 board.SequenceCollection.StopAll();
                             }
-                            catch (Exception) { }
+                            catch (Exception ex) { LogSequenceError(board.DisplayName, string.Empty, ex); }
                         }
                     }
                 }
@@ -830,7 +844,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                         {
                             sequence.Stop();
                         }
-                        catch (Exception) { }
+                        catch (Exception ex) { LogSequenceError(sequence.Parent.Parent.DisplayName, sequence.Name, ex); }
                     }
                 }
             }
@@ -874,7 +888,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             string[] userSearchPaths;
             ConfigurationAdapter.ReadModulePaths(out userSearchPaths, false);
 
-            foreach (Sequence sequence in GetSelectedSequences())
+            // This runs as a background job: the grid is read and changed on its own thread.
+            foreach (Sequence sequence in (Sequence[])gridControl.Invoke((Func<Sequence[]>)GetSelectedSequences))
             {
                 if (null != sequence)
                 {
@@ -887,7 +902,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                         int priority = sequence.Priority;
                         string description = sequence.Description;
 
-                        gridViewSequences.ClearSelection();
+                        gridControl.Invoke((Action)gridViewSequences.ClearSelection);
 
                         bool isRemoved = true;
 
@@ -895,7 +910,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                         {
                             sequence.Remove();
                         }
-                        catch (Exception) { isRemoved = false; }
+                        catch (Exception ex) { isRemoved = false; LogSequenceError(sequence.Parent.Parent.DisplayName, sequence.Name, ex); }
 
                         if (isRemoved)
                         {
@@ -968,9 +983,10 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
 
         private void sequenceMenuDelete()
         {
-            int[] selectedRowHandles = GetSelectedSequenceRowHandles();
-            Sequence[] sequences = GetSelectedSequences();
-            GridView gridView = (GridView)gridControl.FocusedView;
+            // This runs as a background job: the grid is read and changed on its own thread.
+            int[] selectedRowHandles = (int[])gridControl.Invoke((Func<int[]>)GetSelectedSequenceRowHandles);
+            Sequence[] sequences = (Sequence[])gridControl.Invoke((Func<Sequence[]>)GetSelectedSequences);
+            GridView gridView = (GridView)gridControl.Invoke((Func<BaseView>)(() => gridControl.FocusedView));
             if (gridView != null)
             {
                 try
@@ -987,12 +1003,12 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             }
             foreach (Sequence sequence in sequences)
             {
-                gridViewSequences.ClearSelection();
+                gridControl.Invoke((Action)gridViewSequences.ClearSelection);
                 try
                 {
                     sequence.Remove();
                 }
-                catch (Exception) { }
+                catch (Exception ex) { LogSequenceError(sequence.Parent.Parent.DisplayName, sequence.Name, ex); }
             }
         }
 
@@ -1095,8 +1111,17 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                             application.StartInfo = new ProcessStartInfo("\"" + pythonFilePath + "\"");
 
                             application.StartInfo.UseShellExecute = true;
-                            application.Start();
-                            application.WaitForInputIdle();
+                            // Start gives false when a program that is already running opens the
+                            // file, and a program without a window has no input idle state.
+                            if (application.Start())
+                            {
+                                try
+                                {
+                                    application.WaitForInputIdle();
+                                }
+                                catch (InvalidOperationException) { }
+                            }
+                            application.Dispose();
                         }
                         else
                         {
@@ -1224,8 +1249,9 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         private void gridViewDatastreams_RowCountChanged(object sender, EventArgs e)
         {
             // Repaint  (has to be called, otherwise header and horizontal scrollbar are missing) 
-            gridViewDatastreams.RefreshData();
-            gridViewDatastreams.BestFitColumns();
+            // the detail view that raised the event; gridViewDatastreams is only its pattern.
+            ((GridView)sender).RefreshData();
+            ((GridView)sender).BestFitColumns();
         }
         #endregion
 
@@ -1394,7 +1420,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             {
                 if (File.Exists(filePath))
                 {
-                    if ((Properties.Resources.FILE_EXT_PY == Path.GetExtension(filePath)))
+                    if (string.Equals(Properties.Resources.FILE_EXT_PY, Path.GetExtension(filePath), StringComparison.OrdinalIgnoreCase))
                     {
                         try
                         {
@@ -1417,7 +1443,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                             break;
                         }
                     }
-                    else if (Properties.Resources.FILE_EXT_BCG == Path.GetExtension(filePath))
+                    else if (string.Equals(Properties.Resources.FILE_EXT_BCG, Path.GetExtension(filePath), StringComparison.OrdinalIgnoreCase))
                     {
                         bcgFilePaths.Add(filePath);
                     }

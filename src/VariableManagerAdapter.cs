@@ -36,6 +36,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
       {
         success = true;
       }
+      prozess.Dispose();
       return success;
     }
 

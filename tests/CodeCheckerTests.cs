@@ -88,6 +88,17 @@ namespace Plugin.Tests
         }
 
         [Fact]
+        public void ACustomDefaultConfigurationIsTheFileChosenWhenTheCheckerOpens()
+        {
+            string rc = this.File("custom.rc", "[MESSAGES CONTROL]\ndisable=all\nenable=unused-import\n");
+            ConfigurationAdapter.WriteDefaultCodeCheckerConfiguration((int)ConfigurationCodeCheckerIndex.Custom);
+            Ui.AnswerFileDialog(() => this.Open(), rc);
+            Assert.Equal(rc, this.checker.SelectedConfiguration);
+            Assert.Empty(this.Analyze(this.File("faults.py", Faults)));
+            Assert.Equal(new[] { "W0611" }, this.Ids());
+        }
+
+        [Fact]
         public void TheResultViewCopiesSwitchesColumnsHelpsOpensAndClears()
         {
             CodeCheckerResultControl results = this.Open();
@@ -132,6 +143,14 @@ namespace Plugin.Tests
             menu.Items[Resources.MENU_ITEM_CLEAR].PerformClick();
             Ui.WaitFor(() => this.grid.RowCount == 0);
             Assert.Equal(0, this.grid.RowCount);
+
+            // A message raised on a worker thread changes the bound list on the window's thread.
+            bool foreignThread = false;
+            Ui.Get<BindingList<CodeCheckerMessageEventArgs>>(results, "codeCheckerMessages").ListChanged += (sender, e) => foreignThread |= results.InvokeRequired;
+            System.Threading.Tasks.Task.Run(() => this.plugin.FireNewCodeCheckerMessageEvent(this, new CodeCheckerMessageEventArgs(CodeCheckerMessageIcon.Info, "I0001", file, "faults", string.Empty, 1, "worker", string.Empty, false))).Wait();
+            Ui.WaitFor(() => this.grid.RowCount == 1);
+            Assert.Equal(1, this.grid.RowCount);
+            Assert.False(foreignThread);
         }
 
         [Fact]
@@ -188,7 +207,7 @@ namespace Plugin.Tests
             string faults = this.File("faults.py", Faults);
             string rc = Path.Combine(this.Folder, "gone.rc");
             this.checker.SelectedConfiguration = rc;
-            Assert.Equal(new[] { string.Format(Resources.ERR_ERROR_OCCURRED, faults) + "\n\npylint.exe exited with code 32.\nThe config file " + rc + " doesn't exist!" }, this.Analyze(faults));
+            Assert.Equal(new[] { string.Format(Resources.ERR_ERROR_OCCURRED, faults) + "\npylint.exe exited with code 32.\nThe config file " + rc + " doesn't exist!" }, this.Analyze(faults));
 
             this.checker.SelectedIndex = (int)ConfigurationCodeCheckerIndex.Rtt;
             this.Analyze(faults);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
@@ -21,7 +20,6 @@ namespace Plugin.Tests
     public class SequenceTests : Settings
     {
         private const string BoardName = "MicroAutoBox II";
-        private const BindingFlags Hidden = BindingFlags.Instance | BindingFlags.NonPublic;
 
         /// <summary>
         /// A .py whose run lasts until it is stopped, so that states read after a move are the move's.
@@ -113,34 +111,6 @@ namespace Plugin.Tests
             menu.Close();
         }
 
-        /// <summary>
-        /// Runs the action and answers the file dialog it opens (Mono's) with the files.
-        /// </summary>
-        private static void AnswerFileDialog(Action action, params string[] files)
-        {
-            Timer timer = new Timer() { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm");
-                if (form != null)
-                {
-                    timer.Stop();
-                    FileDialog dialog = Ui.Get<FileDialog>(form, "owner");
-                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Hidden).GetValue(dialog)).Text = string.Join(" ", files.Select(file => "\"" + file + "\""));
-                    ((Button)typeof(FileDialog).GetField("openSaveButton", Hidden).GetValue(dialog)).PerformClick();
-                }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
-        }
-
         private static void Type(CreateSequenceControl create, string text)
         {
             CheckedComboBoxEdit files = Ui.Get<CheckedComboBoxEdit>(create, "sequencesEditBox");
@@ -162,8 +132,11 @@ namespace Plugin.Tests
             CheckedComboBoxEdit files = Ui.Get<CheckedComboBoxEdit>(create, "sequencesEditBox");
 
             Type(create, typed);
-            AnswerFileDialog(() => files.PerformClick(files.Properties.Buttons.Single(b => b.Kind == DevExpress.XtraEditors.Controls.ButtonPredefines.Ellipsis)), chosen);
+            Ui.AnswerFileDialog(() => files.PerformClick(files.Properties.Buttons.Single(b => b.Kind == DevExpress.XtraEditors.Controls.ButtonPredefines.Ellipsis)), chosen);
             Ui.Call(files.Controls.OfType<TextBox>().Single(), "OnDragDrop", Drag(Point.Empty, dropped));
+            DragEventArgs text = new DragEventArgs(new DataObject(DataFormats.Text, typed), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move);
+            Ui.Call(files.Controls.OfType<TextBox>().Single(), "OnDragOver", text);
+            Assert.Equal(DragDropEffects.None, text.Effect);
             Assert.Equal(new object[] { typed, chosen, dropped }, create.Files);
             Ui.Get<ComboBoxEdit>(create, "channelEditBox").SelectedIndex = 1;
             Ui.Get<SpinEdit>(create, "prioritySpinBox").Value = 7;

@@ -68,6 +68,34 @@ namespace Plugin.Tests
         }
 
         /// <summary>
+        /// Runs the action and answers the file dialog it opens (Mono's) with the files.
+        /// </summary>
+        public static void AnswerFileDialog(Action action, params string[] files)
+        {
+            Timer timer = new Timer() { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm");
+                if (form != null)
+                {
+                    timer.Stop();
+                    FileDialog dialog = Get<FileDialog>(form, "owner");
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(dialog)).Text = string.Join(" ", files.Select(file => "\"" + file + "\""));
+                    ((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(dialog)).PerformClick();
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+        }
+
+        /// <summary>
         /// Lets the window handle its messages until the condition holds, for ten seconds at most.
         /// </summary>
         public static void WaitFor(Func<bool> condition)
