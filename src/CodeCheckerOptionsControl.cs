@@ -180,7 +180,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             this.comboBoxDefaultConfiguration.Items.AddRange(new object[] {
             "Critical",
             "Real-Time Test relevant",
-            "All checks"});
+            "All checks",
+            "Custom checks"});
             this.comboBoxDefaultConfiguration.Location = new System.Drawing.Point(130, 19);
             this.comboBoxDefaultConfiguration.Name = "comboBoxDefaultConfiguration";
             this.comboBoxDefaultConfiguration.Size = new System.Drawing.Size(308, 21);

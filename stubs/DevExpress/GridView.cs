@@ -857,7 +857,7 @@ public class GridView : ColumnView
     private void OnCellPainting(object sender, DataGridViewCellPaintingEventArgs e)
     {
         var handler = Handlers.CustomDrawCell;
-        var column = e.ColumnIndex >= 0 ? Grid.Columns[e.ColumnIndex].Tag as GridColumn : null;
+        var column = e.ColumnIndex >= 0 && Grid != null ? Grid.Columns[e.ColumnIndex].Tag as GridColumn : null;
         if (handler == null || column == null || e.RowIndex < 0)
         {
             return;
