@@ -320,12 +320,12 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
 
                     // The cell is painted entirely by hand, so the selection background and the
                     // focus frame have to be drawn here before the icon and the text.
-                    DevExpress.XtraGrid.Views.Base.GridRowCellState cellState = ( ( GridCellInfo )( e.Cell ) ).State;
-                    if ( ( cellState & DevExpress.XtraGrid.Views.Base.GridRowCellState.Selected ) == DevExpress.XtraGrid.Views.Base.GridRowCellState.Selected )
+                    GridRowCellState cellState = ( ( GridCellInfo )( e.Cell ) ).State;
+                    if ( ( cellState & GridRowCellState.Selected ) == GridRowCellState.Selected )
                     {
                         e.Graphics.FillRectangle( e.Appearance.GetBackBrush( e.Cache ), bounds );
                     }
-                    if ( ( cellState & DevExpress.XtraGrid.Views.Base.GridRowCellState.FocusedCell ) == DevExpress.XtraGrid.Views.Base.GridRowCellState.FocusedCell )
+                    if ( ( cellState & GridRowCellState.FocusedCell ) == GridRowCellState.FocusedCell )
                     {
                         e.Cache.Paint.DrawFocusRectangle( e.Graphics, bounds, e.Appearance.ForeColor, e.Appearance.BackColor );
                     }
@@ -405,7 +405,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                     CodeCheckerMessageEventArgs ccMessage = gridView.GetFocusedRow() as CodeCheckerMessageEventArgs;
                     if ( null != ccMessage )
                     {
-                        torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.HelpAdapter.ShowHelp( CreateCheckerHelpId( ccMessage.Id ) );
+                        HelpAdapter.ShowHelp( CreateCheckerHelpId( ccMessage.Id ) );
                     }
                 }
             }
@@ -447,7 +447,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             // handled so the default help is not shown.
             if ( gridView.RowCount == 0 )
             {
-                torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.HelpAdapter.ShowHelp( 0xDA05 );
+                HelpAdapter.ShowHelp( 55813 );
             }
             hlpevent.Handled = true;
         }

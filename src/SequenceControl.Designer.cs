@@ -174,101 +174,95 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
              * Add a item via MenuItemRun initialize.
              */
             menuItemRun = new System.Windows.Forms.ToolStripMenuItem(Properties.Resources.MENU_ITEM_RUN,
-                global::torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties.Resources.RUN_ICON, sequenceMenuRun_Click);
-            ((ToolStripItem)menuItemRun).Name = Properties.Resources.MENU_ITEM_RUN;
-            menuItemRun.ShortcutKeys = ((Keys)((Keys.Control
-            | Keys.R)));
-            ((ToolStrip)sequenceMenu).Items.Add(menuItemRun);
+                Properties.Resources.RUN_ICON, sequenceMenuRun_Click);
+            menuItemRun.Name = Properties.Resources.MENU_ITEM_RUN;
+            menuItemRun.ShortcutKeys = Keys.Control | Keys.R;
+            sequenceMenu.Items.Add(menuItemRun);
 
 
             /**
              * Add a item via MenuItemPause initialize.
              */
             menuItemPause = new System.Windows.Forms.ToolStripMenuItem(Properties.Resources.MENU_ITEM_PAUSE,
-                global::torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties.Resources.PAUSE_ICON, sequenceMenuPause_Click);
-            ((ToolStripItem)menuItemPause).Name = Properties.Resources.MENU_ITEM_PAUSE;
-            menuItemPause.ShortcutKeys = ((Keys)((Keys.Control
-            | Keys.P)));
-            ((ToolStrip)sequenceMenu).Items.Add(menuItemPause);
+                Properties.Resources.PAUSE_ICON, sequenceMenuPause_Click);
+            menuItemPause.Name = Properties.Resources.MENU_ITEM_PAUSE;
+            menuItemPause.ShortcutKeys = Keys.Control | Keys.P;
+            sequenceMenu.Items.Add(menuItemPause);
 
 
             /**
              * Add a item via MenuItemContinue initialize.
              */
             menuItemContinue = new System.Windows.Forms.ToolStripMenuItem(Properties.Resources.MENU_ITEM_CONTINUE,
-                global::torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties.Resources.CONTINUE_ICON, sequenceMenuContinue_Click);
-            ((ToolStripItem)menuItemContinue).Name = Properties.Resources.MENU_ITEM_CONTINUE;
-            menuItemContinue.ShortcutKeys = ((Keys)(((Keys.Control | Keys.Shift)
-            | Keys.P)));
-            ((ToolStrip)sequenceMenu).Items.Add(menuItemContinue);
+                Properties.Resources.CONTINUE_ICON, sequenceMenuContinue_Click);
+            menuItemContinue.Name = Properties.Resources.MENU_ITEM_CONTINUE;
+            menuItemContinue.ShortcutKeys = Keys.Control | Keys.Shift | Keys.P;
+            sequenceMenu.Items.Add(menuItemContinue);
 
 
             /**
              * Add a item via MenuItemStop initialize.
              */
             menuItemStop = new System.Windows.Forms.ToolStripMenuItem(Properties.Resources.MENU_ITEM_STOP,
-                global::torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties.Resources.STOP_ICON, sequenceMenuStop_Click);
-            ((ToolStripItem)menuItemStop).Name = Properties.Resources.MENU_ITEM_STOP;
-            menuItemStop.ShortcutKeys = ((Keys)((Keys.Control
-            | Keys.S)));
-            ((ToolStrip)sequenceMenu).Items.Add(menuItemStop);
-            ((ToolStrip)sequenceMenu).Items.Add(new System.Windows.Forms.ToolStripSeparator());
+                Properties.Resources.STOP_ICON, sequenceMenuStop_Click);
+            menuItemStop.Name = Properties.Resources.MENU_ITEM_STOP;
+            menuItemStop.ShortcutKeys = Keys.Control | Keys.S;
+            sequenceMenu.Items.Add(menuItemStop);
+            sequenceMenu.Items.Add(new System.Windows.Forms.ToolStripSeparator());
 
 
             /**
              * Add a item via MenuItemReload initialize.
              */
             menuItemReload = new System.Windows.Forms.ToolStripMenuItem(Properties.Resources.MENU_ITEM_RELOAD,
-                global::torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties.Resources.RELOAD_ICON, sequenceMenuReload_Click);
-            ((ToolStripItem)menuItemReload).Name = Properties.Resources.MENU_ITEM_RELOAD;
+                Properties.Resources.RELOAD_ICON, sequenceMenuReload_Click);
+            menuItemReload.Name = Properties.Resources.MENU_ITEM_RELOAD;
             menuItemReload.ShortcutKeys = Keys.F5;
-            ((ToolStrip)sequenceMenu).Items.Add(menuItemReload);
+            sequenceMenu.Items.Add(menuItemReload);
 
 
             /**
              * Add a item via MenuItemDelete initialize.
              */
             menuItemDelete = new System.Windows.Forms.ToolStripMenuItem(Properties.Resources.MENU_ITEM_DELETE,
-                global::torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties.Resources.DELETE_ICON, sequenceMenuDelete_Click);
-            ((ToolStripItem)menuItemDelete).Name = Properties.Resources.MENU_ITEM_DELETE;
+                Properties.Resources.DELETE_ICON, sequenceMenuDelete_Click);
+            menuItemDelete.Name = Properties.Resources.MENU_ITEM_DELETE;
             menuItemDelete.ShortcutKeys = Keys.Delete;
-            ((ToolStrip)sequenceMenu).Items.Add(menuItemDelete);
-            ((ToolStrip)sequenceMenu).Items.Add(new System.Windows.Forms.ToolStripSeparator());
+            sequenceMenu.Items.Add(menuItemDelete);
+            sequenceMenu.Items.Add(new System.Windows.Forms.ToolStripSeparator());
 
 
             /**
              * Add a item via MenuItemCopyErrorText initialize.
              */
             menuItemCopyErrorText = new System.Windows.Forms.ToolStripMenuItem(Properties.Resources.MENU_ITEM_COPY_ERROR_TEXT,
-                global::torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties.Resources.COPY_ICON, sequenceMenuCopyErrorText_Click);
-            ((ToolStripItem)menuItemCopyErrorText).Name = Properties.Resources.MENU_ITEM_COPY_ERROR_TEXT;
-            ((ToolStrip)sequenceMenu).Items.Add(menuItemCopyErrorText);
-            ((ToolStrip)sequenceMenu).Items.Add(new System.Windows.Forms.ToolStripSeparator());
+                Properties.Resources.COPY_ICON, sequenceMenuCopyErrorText_Click);
+            menuItemCopyErrorText.Name = Properties.Resources.MENU_ITEM_COPY_ERROR_TEXT;
+            sequenceMenu.Items.Add(menuItemCopyErrorText);
+            sequenceMenu.Items.Add(new System.Windows.Forms.ToolStripSeparator());
 
 
             /**
              * Add a item via MenuItemOpen initialize.
              */
             menuItemOpen = new System.Windows.Forms.ToolStripMenuItem(Properties.Resources.MENU_ITEM_OPEN,
-                global::torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties.Resources.OPEN_ICON, sequenceMenuOpen_Click);
-            ((ToolStripItem)menuItemOpen).Name = Properties.Resources.MENU_ITEM_OPEN;
-            menuItemOpen.ShortcutKeys = ((Keys)((Keys.Control
-            | Keys.O)));
-            ((ToolStrip)sequenceMenu).Items.Add(menuItemOpen);
+                Properties.Resources.OPEN_ICON, sequenceMenuOpen_Click);
+            menuItemOpen.Name = Properties.Resources.MENU_ITEM_OPEN;
+            menuItemOpen.ShortcutKeys = Keys.Control | Keys.O;
+            sequenceMenu.Items.Add(menuItemOpen);
 
 
             /**
              * Add a item via MenuItemStaticCodeAnalysis initialize.
              */
             menuItemStaticCodeAnalysis = new System.Windows.Forms.ToolStripMenuItem(Properties.Resources.MENU_ITEM_CODE_ANALYSIS,
-                global::torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties.Resources.CODECHECKER_ICON, sequenceMenuStaticCodeAnalysis_Click);
-            ((ToolStripItem)menuItemStaticCodeAnalysis).Name = Properties.Resources.MENU_ITEM_CODE_ANALYSIS;
-            menuItemStaticCodeAnalysis.ShortcutKeys = ((Keys)((Keys.Control
-            | Keys.A)));
+                Properties.Resources.CODECHECKER_ICON, sequenceMenuStaticCodeAnalysis_Click);
+            menuItemStaticCodeAnalysis.Name = Properties.Resources.MENU_ITEM_CODE_ANALYSIS;
+            menuItemStaticCodeAnalysis.ShortcutKeys = Keys.Control | Keys.A;
             if (this.isEnabledCodeChecker)
             {
-                ((ToolStrip)sequenceMenu).Items.Add(new System.Windows.Forms.ToolStripSeparator());
-                ((ToolStrip)sequenceMenu).Items.Add(menuItemStaticCodeAnalysis);
+                sequenceMenu.Items.Add(new System.Windows.Forms.ToolStripSeparator());
+                sequenceMenu.Items.Add(menuItemStaticCodeAnalysis);
             }
 
 
@@ -277,56 +271,56 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             /**
              * Add a item via MenuItemRunAll initialize.
              */
-            menuItemRunAll = new System.Windows.Forms.ToolStripMenuItem(global::torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties.Resources.MENU_ITEM_RUN_ALL,
-                global::torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties.Resources.RUN_ICON, sequenceMenuRunAll_Click);
-            ((ToolStripItem)menuItemRunAll).Name = Properties.Resources.MENU_ITEM_RUN_ALL;
-            ((ToolStrip)boardMenu).Items.Add(menuItemRunAll);
+            menuItemRunAll = new System.Windows.Forms.ToolStripMenuItem(Properties.Resources.MENU_ITEM_RUN_ALL,
+                Properties.Resources.RUN_ICON, sequenceMenuRunAll_Click);
+            menuItemRunAll.Name = Properties.Resources.MENU_ITEM_RUN_ALL;
+            boardMenu.Items.Add(menuItemRunAll);
 
 
             /**
              * Add a item via MenuItemPauseAll initialize.
              */
-            menuItemPauseAll = new System.Windows.Forms.ToolStripMenuItem(global::torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties.Resources.MENU_ITEM_PAUSE_ALL,
-                global::torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties.Resources.PAUSE_ICON, sequenceMenuPauseAll_Click);
-            ((ToolStripItem)menuItemPauseAll).Name = Properties.Resources.MENU_ITEM_PAUSE_ALL;
-            ((ToolStrip)boardMenu).Items.Add(menuItemPauseAll);
+            menuItemPauseAll = new System.Windows.Forms.ToolStripMenuItem(Properties.Resources.MENU_ITEM_PAUSE_ALL,
+                Properties.Resources.PAUSE_ICON, sequenceMenuPauseAll_Click);
+            menuItemPauseAll.Name = Properties.Resources.MENU_ITEM_PAUSE_ALL;
+            boardMenu.Items.Add(menuItemPauseAll);
 
 
             /**
              * Add a item via MenuItemContinueAll initialize.
              */
-            menuItemContinueAll = new System.Windows.Forms.ToolStripMenuItem(global::torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties.Resources.MENU_ITEM_CONTINUE_ALL,
-                global::torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties.Resources.CONTINUE_ICON, sequenceMenuContinueAll_Click);
-            ((ToolStripItem)menuItemContinueAll).Name = Properties.Resources.MENU_ITEM_CONTINUE_ALL;
-            ((ToolStrip)boardMenu).Items.Add(menuItemContinueAll);
+            menuItemContinueAll = new System.Windows.Forms.ToolStripMenuItem(Properties.Resources.MENU_ITEM_CONTINUE_ALL,
+                Properties.Resources.CONTINUE_ICON, sequenceMenuContinueAll_Click);
+            menuItemContinueAll.Name = Properties.Resources.MENU_ITEM_CONTINUE_ALL;
+            boardMenu.Items.Add(menuItemContinueAll);
 
 
             /**
              * Add a item via MenuItemStopAll initialize.
              */
-            menuItemStopAll = new System.Windows.Forms.ToolStripMenuItem(global::torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties.Resources.MENU_ITEM_STOP_ALL,
-                global::torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties.Resources.STOP_ICON, sequenceMenuStopAll_Click);
-            ((ToolStripItem)menuItemStopAll).Name = Properties.Resources.MENU_ITEM_STOP_ALL;
-            ((ToolStrip)boardMenu).Items.Add(menuItemStopAll);
-            ((ToolStrip)boardMenu).Items.Add(new System.Windows.Forms.ToolStripSeparator());
+            menuItemStopAll = new System.Windows.Forms.ToolStripMenuItem(Properties.Resources.MENU_ITEM_STOP_ALL,
+                Properties.Resources.STOP_ICON, sequenceMenuStopAll_Click);
+            menuItemStopAll.Name = Properties.Resources.MENU_ITEM_STOP_ALL;
+            boardMenu.Items.Add(menuItemStopAll);
+            boardMenu.Items.Add(new System.Windows.Forms.ToolStripSeparator());
 
 
             /**
              * Add a item via MenuItemReloadAll initialize.
              */
-            menuItemReloadAll = new System.Windows.Forms.ToolStripMenuItem(global::torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties.Resources.MENU_ITEM_RELOAD_ALL,
-                global::torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties.Resources.RELOAD_ICON, sequenceMenuReloadAll_Click);
-            ((ToolStripItem)menuItemReloadAll).Name = Properties.Resources.MENU_ITEM_RELOAD_ALL;
-            ((ToolStrip)boardMenu).Items.Add(menuItemReloadAll);
+            menuItemReloadAll = new System.Windows.Forms.ToolStripMenuItem(Properties.Resources.MENU_ITEM_RELOAD_ALL,
+                Properties.Resources.RELOAD_ICON, sequenceMenuReloadAll_Click);
+            menuItemReloadAll.Name = Properties.Resources.MENU_ITEM_RELOAD_ALL;
+            boardMenu.Items.Add(menuItemReloadAll);
 
 
             /**
              * Add a item via MenuItemDeleteAll initialize.
              */
-            menuItemDeleteAll = new System.Windows.Forms.ToolStripMenuItem(global::torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties.Resources.MENU_ITEM_DELETE_ALL,
-                global::torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation.Properties.Resources.DELETE_ICON, sequenceMenuDeleteAll_Click);
-            ((ToolStripItem)menuItemDeleteAll).Name = Properties.Resources.MENU_ITEM_DELETE_ALL;
-            ((ToolStrip)boardMenu).Items.Add(menuItemDeleteAll);
+            menuItemDeleteAll = new System.Windows.Forms.ToolStripMenuItem(Properties.Resources.MENU_ITEM_DELETE_ALL,
+                Properties.Resources.DELETE_ICON, sequenceMenuDeleteAll_Click);
+            menuItemDeleteAll.Name = Properties.Resources.MENU_ITEM_DELETE_ALL;
+            boardMenu.Items.Add(menuItemDeleteAll);
         }
         #endregion Initialize Menu
 
@@ -461,7 +455,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
 
         #endregion
 
-        #region Tabindex
+        #region Server Collection Events
 
         private void serverCollection_BoardCollectionChangedEvent(object sender, EventArgs e)
         {
@@ -477,7 +471,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
 
         #endregion
 
-        #region Update MenuTtem
+        #region Update MenuItem
 
         private void gridViewSequences_CustomColumnDisplayText(object sender, CustomColumnDisplayTextEventArgs e)
         {
@@ -500,7 +494,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                 
                 if (sequences.Length == 1)
                 {
-                    Sequence sequence = sequences[0] as Sequence;
+                    Sequence sequence = sequences[0];
 
                     if (null != sequence)
                     {
@@ -878,8 +872,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         private void sequenceMenuReloadAsync()
         {
             LongLastingJob reloadJob = new LongLastingJob(sequenceMenuReload, LongLastingJob.NoOp, true,
-                 RealTimeTestManager.Plugin.Implementation.Properties.Resources.PROGRESS_PLEASE_WAIT,
-                RealTimeTestManager.Plugin.Implementation.Properties.Resources.PROGRESS_RELOADING_SEQ);
+                 Properties.Resources.PROGRESS_PLEASE_WAIT,
+                Properties.Resources.PROGRESS_RELOADING_SEQ);
             reloadJob.Start();
         }
 
@@ -976,8 +970,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         private void sequenceMenuDeleteAsync()
         {
             LongLastingJob deleteJob = new LongLastingJob(sequenceMenuDelete, LongLastingJob.NoOp, true,
-                 RealTimeTestManager.Plugin.Implementation.Properties.Resources.PROGRESS_PLEASE_WAIT,
-                  RealTimeTestManager.Plugin.Implementation.Properties.Resources.PROGRESS_DELETING_SEQ);
+                 Properties.Resources.PROGRESS_PLEASE_WAIT,
+                  Properties.Resources.PROGRESS_DELETING_SEQ);
             deleteJob.Start();
         }
 
@@ -1341,8 +1335,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                         if (dropFiles != null && dropFiles.Length > 0)
                         {
                             LongLastingJob createDragAndDropJob = new LongLastingJob(CreateSequence, CreateSequenceFinished, true,
-                                 RealTimeTestManager.Plugin.Implementation.Properties.Resources.PROGRESS_PLEASE_WAIT,
-                                RealTimeTestManager.Plugin.Implementation.Properties.Resources.PROGRESS_CREATING_SEQ);
+                                 Properties.Resources.PROGRESS_PLEASE_WAIT,
+                                Properties.Resources.PROGRESS_CREATING_SEQ);
                             createDragAndDropJob.Start();
                         }
                         else
@@ -1359,7 +1353,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         {
             if (!string.IsNullOrEmpty(dropErrorMessage))
             {
-                MessageBox.Show(dropErrorMessage, RealTimeTestManager.Plugin.Implementation.Properties.Resources.RTTM_LONG_NAME, MessageBoxButtons.OK,
+                MessageBox.Show(dropErrorMessage, Properties.Resources.RTTM_LONG_NAME, MessageBoxButtons.OK,
                       MessageBoxIcon.Error);
                 dropErrorMessage = string.Empty;
             }
