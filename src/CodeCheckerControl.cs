@@ -218,19 +218,19 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         private void HandleError(string rawError)
         {
             // Lines are split on '\n' only, so any '\r' stays on each line until Trim removes it.
-            var sArray = rawError.Split('\n');
+            var lines = rawError.Split('\n');
             string message;
 
             // A message counts as a syntax error only when it has more than three lines and the
             // last line matches this text exactly. In that case, the fourth line from the end is
             // shown. Otherwise the last three lines are shown, or all of them when there are fewer.
-            if ((3 < sArray.Length) && (0 == sArray[sArray.Length - 1].CompareTo("SyntaxError: invalid syntax")))
+            if ((3 < lines.Length) && (0 == lines[lines.Length - 1].CompareTo("SyntaxError: invalid syntax")))
             {
-                message = string.Format(Properties.Resources.ERR_SYNTAX_ERROR_OCCURRED, this.FileToCheck) + "\n" + sArray[sArray.Length - 4].Trim();
+                message = string.Format(Properties.Resources.ERR_SYNTAX_ERROR_OCCURRED, this.FileToCheck) + "\n" + lines[lines.Length - 4].Trim();
             }
             else
             {
-                message = string.Format(Properties.Resources.ERR_ERROR_OCCURRED, this.FileToCheck) + "\n" + string.Join("\n", sArray.Skip(Math.Max(0, sArray.Length - 3)).Select(line => line.Trim()));
+                message = string.Format(Properties.Resources.ERR_ERROR_OCCURRED, this.FileToCheck) + "\n" + string.Join("\n", lines.Skip(Math.Max(0, lines.Length - 3)).Select(line => line.Trim()));
             }
 
             MessageBox.Show(message, Resources.ERROR, MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -509,17 +509,17 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         public static bool ReadSaveViewSettings(out bool value)
         {
             bool bSuccess = true;
-            int saveLayounSettings = 0;
+            int saveLayoutSettings = 0;
             value = false;
 
             try
             {
                 ReadSettings reader = new ReadSettings();
-                saveLayounSettings = reader.ReadInt32("RealTimeTestManager\\View", "SaveSettings",
-                    saveLayounSettings);
+                saveLayoutSettings = reader.ReadInt32("RealTimeTestManager\\View", "SaveSettings",
+                    saveLayoutSettings);
                 // Only exactly 1 means true; any other stored number, including 2 or -1, reads as
                 // false.
-                if (saveLayounSettings == 1)
+                if (saveLayoutSettings == 1)
                 {
                     value = true;
                 }

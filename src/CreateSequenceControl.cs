@@ -73,8 +73,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         {
             get
             {
-               List<object> items = sequencesEditBox.Properties.Items.GetCheckedValues();
-               return items;
+                return sequencesEditBox.Properties.Items.GetCheckedValues();
             }
             set
             {
@@ -114,18 +113,18 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
             }
             set
             {
-                string c = "PreComputation";
+                string channelText = "PreComputation";
                 switch (value)
                 {
                     case SequenceChannel.PreComputation:
-                        c = "PreComputation";
+                        channelText = "PreComputation";
                         break;
                     case SequenceChannel.PostComputation:
-                        c = "PostComputation";
+                        channelText = "PostComputation";
                         break;
                 }
                 // Selects an item by its text. If the text is not found, IndexOf gives -1.
-                channelEditBox.SelectedIndex = channelEditBox.Properties.Items.IndexOf(c);
+                channelEditBox.SelectedIndex = channelEditBox.Properties.Items.IndexOf(channelText);
             }
         }
         public int Priority

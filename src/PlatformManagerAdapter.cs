@@ -21,12 +21,10 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
         /// <summary>
         /// constructor
         /// </summary>
-        /// <param name="rttPythonPath">path of the tools directory</param>
-        public PlatformManagerAdapter(string rttPythonPath)
+        /// <param name="rttToolsPath">path of the tools directory</param>
+        public PlatformManagerAdapter(string rttToolsPath)
         {
-            // Despite the parameter name, this is used as the directory holding the platform
-            // manager executable.
-            this.rttToolsPath = rttPythonPath;
+            this.rttToolsPath = rttToolsPath;
         }
 
         #endregion

@@ -10,9 +10,9 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
   {
     private string rttToolsPath;
 
-    public VariableManagerAdapter(string rttPythonPath)
+    public VariableManagerAdapter(string rttToolsPath)
     {
-      rttToolsPath = rttPythonPath;
+      this.rttToolsPath = rttToolsPath;
     }
 
     /// <summary>
