@@ -1016,7 +1016,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                 int[] selectedSequencesRows = sequencesView.GetSelectedRows();
                 if (selectedSequencesRows.Length == 0)
                 {
-                    selectedSequencesRows = (new List<int>() { sequencesView.FocusedRowHandle }).ToArray();
+                    selectedSequencesRows = new int[] { sequencesView.FocusedRowHandle };
                 }
 
                 foreach (int rowHandle in selectedSequencesRows)
@@ -1041,7 +1041,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.Plugin.Implementation
                 int[] selectedSequencesRows = sequencesView.GetSelectedRows();
                 if (selectedSequencesRows.Length == 0)
                 {
-                    selectedSequencesRows = (new List<int>() { sequencesView.FocusedRowHandle }).ToArray();
+                    selectedSequencesRows = new int[] { sequencesView.FocusedRowHandle };
                 }
 
                 foreach (int rowHandle in selectedSequencesRows)
